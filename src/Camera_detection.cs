@@ -1,0 +1,115 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+public class Camera_detection : MonoBehaviour {
+
+
+
+	public Animator hero;
+	public Text text;
+	GeneratePrisoners GPrisoner;
+
+	public Slider slide;
+	public GameObject gameManager;
+	public GameObject Cam;
+	public GameObject police;
+	/// <summary>
+	/// Static, so every detector shares one flag: after one police object starts shooting, the
+	/// others skip the shooting block until the player leaves.
+	/// </summary>
+	static bool inside = false;
+
+	static int i;
+
+     public static int j;
+
+
+	void Start () {
+
+		hero = GameObject.Find ("Player").GetComponent<Animator> ();
+		GPrisoner = GameObject.Find("generatePrisons").GetComponent<GeneratePrisoners>();
+		inside = true;	
+
+	}
+	void OnTriggerEnter(Collider colObj) {
+
+		if ((colObj.name == "Player")&& (transform.tag != "cone"))
+						{
+						// Each entry costs 0.1; the exact compare to 0 can miss because of float
+						// error, and the slider clamps at its minimum.
+						slide.value -= 0.1f;
+						hero.SetBool ("GettingHit", true);
+						if (slide.value == 0) {
+
+								StartCoroutine (wait_for_it ());
+						}
+			GameObject p1 = gameObject.transform.root.gameObject;
+			if (p1.tag == "Man" && inside) {
+				print ("In police");
+				GameObject.Find ("Player").GetComponent<HealthScript> ().PlayerSlider.value = GameObject.Find ("Player").GetComponent<HealthScript> ().PlayerSlider.value - 0.1f;
+				p1.transform.LookAt (hero.transform);
+				p1.GetComponent<Animator> ().SetBool (
+					"IsShooting", true);
+				p1.GetComponent<Animator> ().SetBool ("IsWalking", false);
+
+				p1.GetComponent<Animator> ().SetBool ("IsIdle", false);
+				p1.GetComponent<Rifle_police> ().enabled = false;
+				inside = false;
+			}
+				}
+
+		else if ((colObj.name == "Player")&& (transform.tag == "cone"))
+						{
+								j++;
+			HealthScript.temp_police = j;
+			print("I am here");
+								GameObject go;
+							go = 	(GameObject)Instantiate(police,new Vector3(this.gameObject.transform.position.x+10,this.gameObject.transform.position.y,this.gameObject.transform.position.z+10),Quaternion.identity);
+								go.SetActive(true);
+			GameObject.Find("Player").GetComponent<Radar>().createRadarObjects(go);
+						}
+
+				}
+	void OnTriggerExit(Collider colObj) {
+		GameObject p2 = gameObject.transform.root.gameObject;
+		hero.SetBool ("GettingHit",false);
+		// Only the first exit after a shooting entry resets the police, since it sets inside back
+		// to true.
+		if (p2.tag == "Man" && !inside) {
+			
+			if_caught ();
+			p2.GetComponent<Animator> ().SetBool (
+				"IsShooting", false);
+			p2.GetComponent<Animator> ().SetBool ("IsWalking", true);
+			i++;
+			inside = true;
+		}
+		}
+
+	IEnumerator wait_for_it()
+	{
+		yield return new WaitForSeconds (3);
+		hero.SetBool ("PersonDead", true);
+		callGameOver();
+	}
+	void callGameOver(){
+		
+		GameObject.Find("UIManager").GetComponent<UIManager>().RadarCam.SetActive(false);
+		Cam.gameObject.SetActive(false);
+		GameObject.Find("Player").gameObject.transform.FindChild("EndCam").gameObject.SetActive(true);
+		gameManager.GetComponent<GameManager> ().LevelFailed ();
+		GameObject.Find("Audios").transform.FindChild("LevelFailSound").GetComponent<AudioSource>().Play();
+		GameObject.Find("UIManager").GetComponent<UIManager>().ShowLevelFail();
+		
+	}
+
+			public void if_caught(){
+		GameObject p3 = gameObject.transform.root.gameObject;
+		p3.GetComponent<Animator> ().SetBool ("IsShooting", false);
+		p3.GetComponent<Animator> ().SetBool ("IsWalking", true);
+		p3.GetComponent<Animator> ().SetBool ("IsIdle", false);
+		p3.GetComponent<NavAgentMove> ().enabled = true;
+		p3.GetComponent<Rifle_police> ().enabled = false;
+	}
+}
