@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The hero's follow camera; the police copies switch it off.
+/// </summary>
+public class HeroCamera : MonoBehaviour {
+}
