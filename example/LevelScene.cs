@@ -29,6 +29,9 @@ public static partial class Scenes
 		GameObject g = Obj(name, null, true, "Man").At(x, 0, 60).Solid();
 		g.Add<Animator>();
 		g.Add<Rifle_police>(r => r.horizontal = true);
+		g.Add<NavMeshAgent>(a => a.stoppingDistance = 1.5f);
+		g.Add<AIEnemyHit>();
+		g.Add<NavAgentMove>(n => n.enabled = false);
 		Obj("Cone", g).At(x, 0, 64).Solid(true, 6).Add<Camera_detection>(c => {
 			c.slide = alert; c.gameManager = gameManager; c.Cam = cam; c.police = police; c.text = Label(name + "Text");
 		});
@@ -49,7 +52,8 @@ public static partial class Scenes
 			w.shield = Obj("Shield", hero, false);
 		});
 		Obj("Fist", hero).Solid(true).Add<WeaponHit>();
-		Obj("EndCam", hero, false).Add<Camera>();
+		// Tagged MainCamera: the end sequences look it up through Camera.main.
+		Obj("EndCam", hero, false, "MainCamera").Add<Camera>();
 		GameObject tops = Obj("Tops", hero);
 		tops.Add<SkinnedMeshRenderer>();
 		tops.Add<CostumeChanger>(c => c.costumes = new[] { Tex("jacket1"), Tex("jacket2") });
@@ -155,6 +159,7 @@ public static partial class Scenes
 			u.liftupbtn = Obj("LiftBtn");
 			u.liftupbtn.Add<RawImage>();
 			u.liftText = new[] { Tex("liftDown"), Tex("liftUp") };
+			Obj("LightBtn").Add<RawImage>();
 			u.engineBtn = Obj("EngineBtn");
 			u.engineBtn.Add<TweenScale>(t => { t.from = Vector3.one; t.to = new Vector3(1.2f, 1.2f, 1.2f); });
 			u.GameplayUI = Obj("GameplayUI");

@@ -37,6 +37,40 @@ public sealed class Play
 		return this;
 	}
 
+	// From the menu into a level, as the player gets there: play, a mode, a level, the popup's Cancel,
+	// then the objective's OK.
+	public static Play Level (string mode, int level, params (string key, int value)[] prefs) {
+		var play = new Play("MainMenu", prefs);
+		if (level > 1)
+			foreach (string key in new[] { "locked", "locked_m", "locked_h" })
+				PlayerPrefs.SetInt(key, 8);
+		play.Do("send MainMenu PlayBtnPressed", "wait 1.5", "send MainMenu ModeSelect " + mode, "wait 1.5",
+			"send MainMenu LevelSelected " + level, "send popups Cancel", "wait 1");
+		Assert.Equal(5, Application.loadedLevel);
+		return level < 8 ? play.Do("send Objective" + level + "/OK when_clicked") : play;
+	}
+
+	// One blow: the weapon touches the target, then leaves it.
+	public Play Hit (string weapon, string target, int times = 1) {
+		for (int i = 0; i < times; i++)
+			Do("touch " + weapon + " " + target, "leave " + weapon + " " + target);
+		return this;
+	}
+
+	// Runs the game until the condition holds, at most the given seconds.
+	public Play Until (System.Func<bool> condition, float seconds = 40) {
+		for (float t = 0; !condition(); t += 0.1f) {
+			Assert.True(t < seconds, "timed out");
+			Do("wait 0.1");
+		}
+		return this;
+	}
+
+	// The names of the prisoners spawned from the templates.
+	public string[] Spawned () {
+		return System.Array.ConvertAll(System.Array.FindAll(GameObject.FindGameObjectsWithTag("Prisoner"), p => p.name.EndsWith("(Clone)")), p => p.name);
+	}
+
 	public GameObject this[string path] { get { return Engine.Lookup(path); } }
 	public T Get<T> (string path) where T : class { return Engine.Lookup(path).GetComponent<T>(); }
 	public bool Active (string path) { GameObject go = Engine.Lookup(path); return go != null && go.activeInHierarchy; }
