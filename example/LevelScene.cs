@@ -41,7 +41,7 @@ public static partial class Scenes
 	static GameObject Hero (int index, Slider healthSlider) {
 		GameObject hero = Obj("Player", null, index == 1, "Player").At(0, 0.1f, 0);
 		hero.Add<CapsuleCollider>(c => c.size = new Vector3(1, 2, 1));
-		hero.Add<Rigidbody>();
+		hero.Add<Rigidbody>(r => r.useGravity = false);
 		hero.Add<Animator>();
 		hero.Add<HeroCtrl>();
 		hero.Add<IsHittingScript>();
@@ -88,7 +88,7 @@ public static partial class Scenes
 		gameManager.Add<GameManager>(g => { g.Bus = bus; g.Map = Obj("Map", null, false); g.SirenSound = Sound("Siren"); g.BusLights = lights; });
 
 		GameObject door = Obj("CellDoor");
-		door.Add<Rigidbody>();
+		door.Add<Rigidbody>(r => r.useGravity = false);
 		GameObject door2 = Obj("Door2");
 		Obj("3DCoin").At(3, 0, 3).Solid().Add<OnCollisionScript>(c => {
 			c.door = door; c.door2 = door2; c.text = Label("KillCoins"); c.main_coin_value = Label("CoinsText");
@@ -201,7 +201,7 @@ public static partial class Scenes
 		});
 
 		GameObject cellDoor = Obj("FriendDoor");
-		cellDoor.Add<Rigidbody>();
+		cellDoor.Add<Rigidbody>(r => r.useGravity = false);
 		GameObject friend = Obj("FriendPrisoner");
 		friend.Add<Animator>();
 		friend.Add<Friend_Prisoner>(f => f.door = cellDoor);

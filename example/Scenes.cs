@@ -160,7 +160,7 @@ public static partial class Scenes
 		GameObject farm = Obj("Farm").At(0, 0, 40).Solid(true, 4);
 		farm.Add<ParticleEmitter>();
 		farm.Add<MilkCustomer>(c => c.TankFill_Slider = tank);
-		Obj("MilkTruck", null, true, "Vehicle").At(0, 0, -10).Solid().Add<Rigidbody>();
+		Obj("MilkTruck", null, true, "Vehicle").At(0, 0, -10).Solid().Add<Rigidbody>(r => r.useGravity = false);
 		Obj("Player", null, true, "Player").At(5, 0, -10).Solid();
 	}
 

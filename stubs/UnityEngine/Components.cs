@@ -128,7 +128,8 @@ namespace UnityEngine
         public Transform transform { get { return gameObject.transform; } }
     }
 
-    // Forces change velocity, and velocity moves the object each physics step. No gravity: there is no ground.
+    // Forces and gravity change velocity, and velocity moves the object each physics step. There is no ground:
+    // an object that stands on one has useGravity off in its scene.
     public class Rigidbody : Component
     {
         public Vector3 velocity;
@@ -142,6 +143,7 @@ namespace UnityEngine
         internal void Step()
         {
             float dt = Time.fixedDeltaTime;
+            if (useGravity) velocity = velocity + Physics.gravity * dt;
             velocity = velocity * System.Math.Max(0f, 1f - drag * dt);
             Vector3 v = velocity;
             if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
