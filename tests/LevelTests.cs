@@ -41,7 +41,7 @@ public class FightTests
 	[Fact]
 	public void Player_kills_a_prisoner_with_the_blow_after_its_bar_is_empty () {
 		var play = Play.Level("easy", 1).Do("wait 0.2", "send HeroUIController Attack1Down");
-		string prisoner = play.Spawned()[0];
+		string prisoner = play.Spawned()[0].name;
 		play.Hit("Player/Fist", prisoner, 2);
 		Assert.Equal(0f, play[prisoner + "/BarHolder/Bar"].transform.localScale.y);
 		Assert.False(play.Get<HealthScript>(prisoner).isDead);
@@ -56,7 +56,7 @@ public class FightTests
 	[Fact]
 	public void Prisoners_chase_and_hit_the_player_until_the_level_fails () {
 		var play = Play.Level("easy", 1).Do("wait 0.2");
-		string prisoner = play.Spawned()[0];
+		string prisoner = play.Spawned()[0].name;
 		Animator swing = play.Get<Animator>(prisoner);
 		for (int i = 0; i < 11; i++) {
 			play.Until(() => swing.GetBool("Attack1") && play.Get<IsHittingScript>(prisoner).isHitting);
@@ -78,7 +78,7 @@ public class FightTests
 	public void Kills_open_the_exit_and_the_exit_completes_the_level () {
 		var play = Play.Level("easy", 1).Do("wait 0.2", "send HeroUIController Attack1Down");
 		Assert.False(play.Active("Exit1"));
-		play.Hit("Player/Fist", play.Spawned()[0], 3).Do("wait 3.1");
+		play.Hit("Player/Fist", play.Spawned()[0].name, 3).Do("wait 3.1");
 		Assert.True(play.Active("Exit1"));
 		Assert.False(play.Active("Arrow"));
 		play.Hit("Player/Fist", "Inmate1", 3).Hit("Player/Fist", "Inmate2", 3).Do("wait 3.1");

@@ -13,7 +13,7 @@ public class PartsTests
 		Assert.Null(play["3DCoin"]);
 		Assert.Equal(112, PlayerPrefs.GetInt("currencyPref"));
 		Assert.Equal("12", play.Get<Text>("CoinsText").text);
-		play.Do("send HeroUIController Attack1Down").Hit("Player/Fist", play.Spawned()[0], 4).Do("wait 3.1");
+		play.Do("send HeroUIController Attack1Down").Hit("Player/Fist", play.Spawned()[0].name, 4).Do("wait 3.1");
 		play.Do("touch Key(Clone) Player", "wait 0.1");
 		Assert.Null(play["Key(Clone)"]);
 		Assert.Null(play["Door2"]);
@@ -82,7 +82,7 @@ public class PartsTests
 	[Fact]
 	public void Police_hit_by_a_prisoner_turns_on_it () {
 		var play = Play.Level("easy", 2).Do("touch AlarmCamera Player", "wait 0.2");
-		string prisoner = play.Spawned()[0];
+		string prisoner = play.Spawned()[0].name;
 		play.Hit(prisoner + "/Fist", "Police(Clone)");
 		Assert.Equal(prisoner, play.Get<NavAgentMove>("Police(Clone)").FollowObject.name);
 		Assert.True(play.Get<Animator>("Police(Clone)").GetBool("GettingHit"));
@@ -126,7 +126,7 @@ public class PartsTests
 	public void Friend_prisoner_is_freed_once_the_prisoners_are_down () {
 		var play = Play.Level("easy", 1).Do("wait 0.2");
 		Assert.True(play.Get<Animator>("FriendPrisoner").GetBool("Yelling"));
-		play.Do("send HeroUIController Attack1Down").Hit("Player/Fist", play.Spawned()[0], 3).Do("wait 3.2");
+		play.Do("send HeroUIController Attack1Down").Hit("Player/Fist", play.Spawned()[0].name, 3).Do("wait 3.2");
 		Assert.False(play.Get<Animator>("FriendPrisoner").GetBool("Yelling"));
 		Assert.True(play.Get<NavAgentMove>("prisoner").enabled);
 		Assert.Equal(RigidbodyConstraints.FreezeRotationZ, play.Get<Rigidbody>("FriendDoor").constraints);
@@ -174,7 +174,7 @@ public class PartsTests
 		Assert.False(play.Active("Player/Weapon0"));
 		Assert.Equal("punch", play.Get<Image>("AttackBtn").overrideSprite.name);
 
-		string prisoner = play.Spawned()[0];
+		string prisoner = play.Spawned()[0].name;
 		play.Get<Animator>(prisoner).SetBool("Attack1", true);
 		play.Do("wait 0.1", "send HeroUIController ShieldBtnDown").Hit(prisoner + "/Fist", "Player");
 		Assert.True(play.Get<Animator>("Player").GetBool("isBlocking"));
@@ -232,9 +232,9 @@ public class PartsTests
 	[Fact]
 	public void Idle_prisoners_change_their_idle_every_ten_seconds () {
 		var play = Play.Level("easy", 3).Do("wait 11");
-		Animator anim = play.Get<Animator>(play.Spawned()[0]);
+		Animator anim = play.Get<Animator>(play.Spawned()[0].name);
 		Assert.Contains(true, new[] { 0, 1, 2, 3, 4 }.Select(i => anim.GetBool("RandomIdle" + i)));
 		play = Play.Level("easy", 1).Do("wait 0.5");
-		Assert.False(play.Get<RandomIdleAnim>(play.Spawned()[0]).enabled);
+		Assert.False(play.Get<RandomIdleAnim>(play.Spawned()[0].name).enabled);
 	}
 }

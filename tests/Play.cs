@@ -52,9 +52,15 @@ public sealed class Play
 
 	// One blow: the weapon touches the target, then leaves it.
 	public Play Hit (string weapon, string target, int times = 1) {
-		for (int i = 0; i < times; i++)
-			Do("touch " + weapon + " " + target, "leave " + weapon + " " + target);
-		return this;
+		return Hit(this[weapon], this[target], times);
+	}
+
+	public Play Hit (GameObject weapon, GameObject target, int times = 1) {
+		for (int i = 0; i < times; i++) {
+			Engine.Touch(weapon, target);
+			Engine.Leave(weapon, target);
+		}
+		return Do();
 	}
 
 	// Runs the game until the condition holds, at most the given seconds.
@@ -67,8 +73,8 @@ public sealed class Play
 	}
 
 	// The names of the prisoners spawned from the templates.
-	public string[] Spawned () {
-		return System.Array.ConvertAll(System.Array.FindAll(GameObject.FindGameObjectsWithTag("Prisoner"), p => p.name.EndsWith("(Clone)")), p => p.name);
+	public GameObject[] Spawned () {
+		return System.Array.FindAll(GameObject.FindGameObjectsWithTag("Prisoner"), p => p.name.EndsWith("(Clone)"));
 	}
 
 	public GameObject this[string path] { get { return Engine.Lookup(path); } }

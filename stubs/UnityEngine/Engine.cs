@@ -20,7 +20,7 @@ namespace UnityEngine
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         static readonly List<(Collider a, Collider b)> contacts = new List<(Collider, Collider)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-        internal static double time;
+        internal static double time, fixedTime;
         internal static int frame;
         internal static bool loading;
         internal static int pendingLevel = -1;
@@ -54,7 +54,7 @@ namespace UnityEngine
             foreach (GameObject go in objects) go.destroyed = true;
             objects.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear(); contacts.Clear(); Errors.Clear();
             Input.held.Clear(); Input.released.Clear();
-            time = 0; frame = 0; pendingLevel = -1; Time.timeScale = 1f;
+            time = 0; fixedTime = 0; frame = 0; pendingLevel = -1; Time.timeScale = 1f;
             Application.persistentDataPath = dataPath;
             PlayerPrefs.Reload();
             Random.rng = new System.Random(seed);
@@ -109,7 +109,8 @@ namespace UnityEngine
             time += FrameSeconds * Time.timeScale;
             GameObject[] active = Active().ToArray();
             StartAll(active);
-            if (Time.timeScale > 0)
+            // Physics steps of fixedDeltaTime of game time: one a frame at timeScale 1, none while paused.
+            for (fixedTime += FrameSeconds * Time.timeScale; fixedTime >= FrameSeconds - 1e-6; fixedTime -= FrameSeconds)
             {
                 Each(active, "FixedUpdate");
                 foreach (GameObject go in active)
