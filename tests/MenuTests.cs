@@ -77,6 +77,16 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void Splash_is_skipped_once_it_has_played () {
+		var play = Play.Level("easy", 1).Do("send UIManager HomeBtnPressed", "wait 0.1");
+		Assert.True(play.Active("Splash"));
+		play.Do("send SplashAnimation EndAnimation", "send MainMenu LevelSelected 1", "send popups Cancel", "wait 1",
+			"send UIManager HomeBtnPressed", "wait 0.1");
+		Assert.False(play.Active("Splash"));
+		Assert.Contains("ConsoliAds interstitial 0", play.Output.ToString());
+	}
+
+	[Fact]
 	public void Locks_follow_the_progress_saved_for_the_chosen_mode () {
 		var play = new Play("MainMenu", ("locked", 3), ("locked_m", 0)).Do("send MainMenu PlayBtnPressed", "wait 1.1",
 			"send MainMenu ModeSelect easy", "wait 1.1");

@@ -184,6 +184,21 @@ public class PartsTests
 	}
 
 	[Fact]
+	public void Hero_buttons_set_their_moves_while_held () {
+		var play = Play.Level("easy", 1);
+		Animator hero = play.Get<Animator>("Player");
+		foreach (var (down, up, flag) in new[] { ("JumpBtnPressed", "JumpBtnUp", "Jump"), ("SneakToggle", "sneakUp", "Sneak"),
+				("InteractDown", "InteractUp", "Interact"), ("AttackWeaponDown", "AttackWeaponUp", "Attack1") }) {
+			play.Do("send HeroUIController " + down);
+			Assert.True(hero.GetBool(flag));
+			play.Do("send HeroUIController " + up);
+			Assert.False(hero.GetBool(flag));
+		}
+		Assert.True(hero.GetBool("Sword"));
+		Assert.False(play.Get<HeroUIController>("HeroUIController").isInteracting);
+	}
+
+	[Fact]
 	public void Wall_close_in_front_of_the_camera_switches_to_the_hero_s_wall_camera () {
 		var play = Play.Level("easy", 1).Do("wait 0.1");
 		Assert.False(play.Active("WallCam2"));
