@@ -47,7 +47,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string name;
         internal double resumeAt;
         internal int startFrame;
     }
@@ -72,24 +71,20 @@ namespace UnityEngine
 
         public static void print(object message) { Debug.Log(message); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
         public Coroutine StartCoroutine(string methodName, object value)
         {
             MethodInfo m = Engine.FindMethod(GetType(), methodName);
-            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-            return StartCoroutine(routine, methodName);
+            return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
         }
 
-        Coroutine StartCoroutine(IEnumerator routine, string name)
+        public Coroutine StartCoroutine(IEnumerator routine)
         {
-            var co = new Coroutine { owner = this, routine = routine, name = name, startFrame = Engine.frame };
+            var co = new Coroutine { owner = this, routine = routine, startFrame = Engine.frame };
             if (Engine.Advance(co)) Engine.coroutines.Add(co);
             return co;
         }
 
-        public void StopCoroutine(string methodName) { Engine.coroutines.RemoveAll(c => c.owner == this && c.name == methodName); }
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)

@@ -14,7 +14,6 @@ namespace UnityEngine
     {
         internal Dictionary<string, object> parameters = new Dictionary<string, object>();
         public bool applyRootMotion;
-        public RuntimeAnimatorController runtimeAnimatorController;
         public int playedState = -1;
 
         public void SetBool(string name, bool value) { parameters[name] = value; }

@@ -37,7 +37,6 @@ namespace UnityEngine
         }
 
         public static void AddScene(string name, Action build) { scenes.Add((name, build)); }
-        public static int SceneCount { get { return scenes.Count; } }
 
         public static int SceneIndex(string nameOrIndex)
         {
@@ -275,6 +274,7 @@ namespace UnityEngine
             if (!Touching(ca, cb)) return "no contact: " + a.name + " and " + b.name + " need enabled colliders on active objects";
             if (ca.isTrigger || cb.isTrigger)
             {
+                if (contacts.Any(c => c.a == ca && c.b == cb || c.a == cb && c.b == ca)) return "already touching";
                 contacts.Add((ca, cb));
                 Send(a, "OnTriggerEnter", cb);
                 Send(b, "OnTriggerEnter", ca);

@@ -15,7 +15,7 @@ namespace UnityEngine
         public static float fixedDeltaTime { get { return Engine.FrameSeconds; } }
     }
 
-    public enum KeyCode { A, D, E, Q, S, W }
+    public enum KeyCode { A, D, W }
 
     public static class Input
     {
