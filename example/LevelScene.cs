@@ -64,6 +64,8 @@ public static partial class Scenes
 	}
 
 	static void LevelScene () {
+		// The key and the hit effect are prefab assets, active and out of the scene: HealthScript and
+		// WeaponHit do not activate their copies.
 		key = Engine.Prefab(Obj("Key", null, true, "Key").Solid());
 		marker = Obj("RadarMarker", null, false);
 		GameObject mainCamera = Obj("Main Camera", null, true, "MainCamera").At(0, 50, 0);

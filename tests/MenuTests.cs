@@ -162,7 +162,7 @@ public class MenuTests
 	public void Unlock_list_is_kept_in_its_file () {
 		var play = new Play("MainMenu").Do("send ztester initi");
 		Assert.Equal("1", play.Get<Text>("TestText").text);
-		play.Do("send ztester AddnewLevel", "send ztester clearText", "send ztester getLevel");
+		play.Do("send ztester AddnewLevel", "send ztester AddnewLevel", "send ztester clearText", "send ztester getLevel");
 		Assert.Equal(" 1 3", play.Get<Text>("TestText").text);
 		Assert.Equal(12, new System.IO.FileInfo(Application.persistentDataPath + "/gameInfo.dat").Length);
 		play.Do("send ztester delete");

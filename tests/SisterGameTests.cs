@@ -24,8 +24,10 @@ public class SisterGameTests
 	}
 
 	[Fact]
-	public void Milk_truck_must_stand_still_to_deliver () {
-		var play = new Play("Milk1").Do("touch MilkShop MilkTruck", "wait 2.1", "leave MilkShop MilkTruck");
+	public void Milk_is_delivered_only_from_a_filled_truck_standing_still () {
+		var play = new Play("Milk1").Do("touch House2 MilkTruck", "wait 4");
+		Assert.False(play.Active("House2Slider"));
+		play.Do("leave House2 MilkTruck", "touch MilkShop MilkTruck", "wait 2.1", "leave MilkShop MilkTruck");
 		play.Get<Rigidbody>("MilkTruck").velocity = new Vector3(0, 0, 3);
 		play.Do("touch House1 MilkTruck", "wait 4");
 		Assert.Equal(0, play.Get<MilkManager>("MilkShop").DropPointsLeft);
@@ -91,9 +93,11 @@ public class SisterGameTests
 
 	[Fact]
 	public void Jet_ski_starts_after_the_crane_camera_rides_turns_and_fails_on_the_mountain () {
-		var play = new Play("Ship").Do("send CraneCam OnCraneCamAnimComplete", "wait 0.1");
+		var play = new Play("Ship").Do("send CraneCam OnCraneCamAnimComplete", "set SteeringWheel SteeringWheel angle 200", "wait 1");
 		Assert.True(play.Active("GameplayUI"));
 		Assert.Null(play["CraneCam"]);
+		Assert.Equal(0f, play["JetSki"].transform.eulerAngles.y);
+		play.Do("set SteeringWheel SteeringWheel angle 0");
 		play.Do("set SpeedSlider Slider value 1", "wait 2");
 		GameObject jetSki = play["JetSki"];
 		Assert.True(jetSki.transform.position.z > 5);
