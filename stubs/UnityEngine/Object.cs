@@ -38,7 +38,7 @@ namespace UnityEngine
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             foreach (var pair in map)
-                if (pair.Value is Component c) Remap(c, map);
+                if (pair.Value is Component c && !(c is Transform)) Remap(c, map);
             copy.ApplyActive();
             return copy;
         }
@@ -61,7 +61,7 @@ namespace UnityEngine
                 map[c] = copy;
             }
             foreach (Transform child in src.transform)
-                CloneTree(child.gameObject, go.transform, map).activeSelf = child.gameObject.activeSelf;
+                CloneTree(child.gameObject, go.transform, map);
             go.activeSelf = src.activeSelf;
             return go;
         }
