@@ -80,11 +80,10 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            var co = new Coroutine { owner = this, routine = routine, startFrame = Engine.frame };
+            var co = new Coroutine { owner = this, routine = routine };
             if (Engine.Advance(co)) Engine.coroutines.Add(co);
             return co;
         }
-
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)
