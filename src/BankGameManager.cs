@@ -62,7 +62,7 @@ public class BankGameManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        btnTap = GameObject.Find("BtnTap").GetComponent<AudioSource>();
+		btnTap = GameObject.Find("BtnTap").GetComponent<AudioSource>();
 
 	}
 	

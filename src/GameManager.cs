@@ -41,8 +41,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void LevelFailed () {
-		if (SirenSound)
-			SirenSound.Stop();
+		SirenSound.Stop();
 	}
 
 	public IEnumerator LevelComplete () {

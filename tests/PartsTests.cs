@@ -245,10 +245,14 @@ public class PartsTests
 	}
 
 	[Fact]
-	public void Idle_prisoners_change_their_idle_every_ten_seconds () {
-		var play = Play.Level("easy", 3).Do("wait 11");
-		Animator anim = play.Get<Animator>(play.Spawned()[0].name);
+	public void Idle_prisoners_change_their_idle_every_ten_seconds_until_a_blow_wakes_them_all () {
+		var play = Play.Level("easy", 3).Do("wait 15.1");
+		GameObject[] prisoners = play.Spawned();
+		Animator anim = prisoners[0].GetComponent<Animator>();
 		Assert.Contains(true, new[] { 0, 1, 2, 3, 4 }.Select(i => anim.GetBool("RandomIdle" + i)));
+		play.Do("send HeroUIController Attack1Down").Hit(play["Player/Fist"], prisoners[0]).Do("send HeroUIController Attack1Up");
+		foreach (GameObject prisoner in prisoners)
+			play.Until(() => prisoner.GetComponent<Animator>().GetBool("Attack1"));
 		play = Play.Level("easy", 1).Do("wait 0.5");
 		Assert.False(play.Get<RandomIdleAnim>(play.Spawned()[0].name).enabled);
 	}
