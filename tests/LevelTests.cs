@@ -9,6 +9,16 @@ public class LevelTests
 		new[] { 2, 5, 6, 8, 4, 6, 6, 2 },
 		new[] { 3, 3, 7, 12, 6, 8, 10, 5 },
 	};
+	static readonly int[][] Police = {
+		new[] { 0, 0, 0, 0, 2, 0, 5, 0 },
+		new[] { 0, 0, 0, 0, 2, 4, 6, 0 },
+		new[] { 0, 0, 0, 0, 2, 8, 10, 0 },
+	};
+	static readonly float[][] Health = {
+		new[] { 50f, 50, 100, 100, 130, 130, 130, 160 },
+		new[] { 100f, 100, 170, 170, 170, 170, 170, 200 },
+		new[] { 120f, 120, 200, 200, 200, 250, 250, 250 },
+	};
 	static readonly string[] Modes = { "easy", "medium", "hard" };
 
 	public static TheoryData<int, int> EveryLevel () {
@@ -21,13 +31,46 @@ public class LevelTests
 
 	[Theory]
 	[MemberData(nameof(EveryLevel))]
-	public void Every_level_on_every_difficulty_spawns_its_prisoners (int mode, int level) {
+	public void Every_level_on_every_difficulty_is_set_up_and_spawns_its_prisoners (int mode, int level) {
 		var play = Play.Level(Modes[mode], level).Do("wait 16");
 		var generator = play.Get<GeneratePrisoners>("generatePrisons");
 		Assert.Equal(level, generator.levelNumber);
 		Assert.Equal(Prisoners[mode][level - 1], generator.prisonersCount);
 		Assert.Equal(Prisoners[mode][level - 1], GameObject.FindGameObjectsWithTag("Prisoner").Length - Extras(level, play));
 		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal("0 / " + (generator.prisonersCount + (level == 1 || level == 7 ? 2 : level == 8 ? 1 : 0)), play.Get<Text>("PrisonerCount").text);
+
+		Assert.Equal(mode > 0 && level <= 2, play.Active("Hint"));
+		Assert.Equal(level == 3, play.Active("Level3Prisoner"));
+		Assert.Equal(level == 7, play.Active("Warden"));
+		Assert.Equal(level == 8, play.Active("Lazers"));
+		Assert.Equal(!(mode == 0 && level >= 2 && level <= 6 || mode == 2 && level == 7), play.Active("Guard1"));
+		Assert.Equal(new[] { 3f, 2f, 1.5f }[mode], play.Get<AIEnemyHit>("Gangster").attackCoolDown);
+
+		GameObject[] police = System.Array.FindAll(GameObject.FindGameObjectsWithTag("Man"), p => p.name == "Police(Clone)");
+		Assert.Equal(Police[mode][level - 1], police.Length);
+		var followed = new System.Collections.Generic.HashSet<GameObject>();
+		foreach (GameObject prisoner in play.Spawned()) {
+			Assert.Equal(new[] { 3f, 2.5f, 2f }[mode], prisoner.GetComponent<AIEnemyHit>().attackCoolDown);
+			Assert.Equal(Health[mode][level - 1], prisoner.GetComponent<HealthScript>().MaxHealth);
+			Assert.Equal(mode == 0 && level == 1 || mode == 2 && level >= 6 && level <= 7, prisoner.GetComponent<Animator>().GetBool("Sword"));
+			// Elsewhere NavAgentMove's Start sends every prisoner at the player.
+			if (level == 5 || level == 7)
+				Assert.Contains(prisoner.GetComponent<NavAgentMove>().FollowObject, police);
+			followed.Add(prisoner.GetComponent<NavAgentMove>().FollowObject);
+		}
+		// With as many police as prisoners, each prisoner follows its own.
+		if (level == 7 && police.Length == generator.prisonersCount)
+			Assert.Equal(police.Length, followed.Count);
+
+		if (level == 2)
+			Assert.Equal(play["Exit1"].transform.position + new Vector3(3, 0, 0), play["Player"].transform.position);
+		if (level == 3)
+			Assert.Equal(new Vector3(180.73f, 0.1f, 233.15f), play["Player"].transform.position);
+		if (level == 8) {
+			Assert.Equal(play["Exit7"].transform.position, play["Player"].transform.position);
+			Assert.Equal(6f, play.Get<NavMeshAgent>("Gangster").speed);
+		}
 	}
 
 	// The prisoners that the scene holds beside the spawned ones.

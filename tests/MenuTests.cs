@@ -146,13 +146,17 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Costumes_show_the_saved_choice_and_reset_clears_them () {
+	public void Costumes_show_the_saved_choice_in_the_menu_and_the_level_and_reset_clears_them () {
 		var play = new Play("MainMenu", ("Jackets", 2), ("hat", 2), ("ActivePlayer", 0)).Do("wait 0.1");
 		Assert.Equal("Tops2", play.Get<SkinnedMeshRenderer>("Tops").material.mainTexture.name);
 		Assert.True(play.Active("BodyOutfit2"));
 		Assert.False(play.Active("BodyOutfit1"));
 		Assert.True(play.Active("Hero2"));
-		play.Do("send Reset if_clicked", "wait 0.1");
+		play.Do("send MainMenu LevelSelected 1", "send popups Cancel", "wait 1");
+		Assert.Equal("jacket2", play.Get<SkinnedMeshRenderer>("Player/Tops").material.mainTexture.name);
+		Assert.True(play.Active("Player/Body/Hat2"));
+		Assert.False(play.Active("Player/Body/Hat1"));
+		play.Do("send UIManager HomeBtnPressed", "wait 0.1", "send Reset if_clicked", "wait 0.1");
 		Assert.False(play["BodyOutfit2"].activeSelf);
 		Assert.True(play.Active("Hero2"));
 		Assert.False(play.Active("Hero1"));

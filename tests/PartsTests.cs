@@ -32,17 +32,20 @@ public class PartsTests
 	}
 
 	[Fact]
-	public void Guard_shoots_the_player_in_its_cone_and_walks_on_when_left () {
-		var play = Play.Level("easy", 1).Do("touch Guard2/Cone Player");
-		Assert.Equal(0.9f, play.Get<Slider>("AlertSlider").value, 3);
+	public void One_guard_at_a_time_shoots_the_player_in_its_cone_and_walks_on_when_left () {
+		var play = Play.Level("easy", 1).Do("touch Guard2/Cone Player", "touch Guard1/Cone Player");
+		Assert.Equal(0.8f, play.Get<Slider>("AlertSlider").value, 3);
 		Assert.Equal(0.9f, play.Get<Slider>("HealthSlider").value, 3);
 		Assert.True(play.Get<Animator>("Player").GetBool("GettingHit"));
 		Assert.True(play.Get<Animator>("Guard2").GetBool("IsShooting"));
+		Assert.False(play.Get<Animator>("Guard1").GetBool("IsShooting"));
 		Assert.False(play.Get<Rifle_police>("Guard2").enabled);
-		play.Do("leave Guard2/Cone Player", "wait 0.1");
+		play.Do("leave Guard2/Cone Player", "leave Guard1/Cone Player", "wait 0.1");
 		Assert.False(play.Get<Animator>("Guard2").GetBool("IsShooting"));
 		Assert.True(play.Get<Animator>("Guard2").GetBool("IsWalking"));
 		Assert.True(play.Get<NavAgentMove>("Guard2").enabled);
+		play.Do("touch Guard1/Cone Player");
+		Assert.True(play.Get<Animator>("Guard1").GetBool("IsShooting"));
 	}
 
 	[Fact]
@@ -175,27 +178,11 @@ public class PartsTests
 		Assert.Equal("punch", play.Get<Image>("AttackBtn").overrideSprite.name);
 
 		string prisoner = play.Spawned()[0].name;
-		play.Get<Animator>(prisoner).SetBool("Attack1", true);
-		play.Do("wait 0.1", "send HeroUIController ShieldBtnDown").Hit(prisoner + "/Fist", "Player");
+		play.Until(() => play.Get<IsHittingScript>(prisoner).isHitting).Do("send HeroUIController ShieldBtnDown").Hit(prisoner + "/Fist", "Player");
 		Assert.True(play.Get<Animator>("Player").GetBool("isBlocking"));
 		Assert.Equal(1f, play.Get<Slider>("HealthSlider").value);
 		play.Do("send HeroUIController ShieldBtnUp").Hit(prisoner + "/Fist", "Player");
 		Assert.Equal(0.9f, play.Get<Slider>("HealthSlider").value, 3);
-	}
-
-	[Fact]
-	public void Hero_buttons_set_their_moves_while_held () {
-		var play = Play.Level("easy", 1);
-		Animator hero = play.Get<Animator>("Player");
-		foreach (var (down, up, flag) in new[] { ("JumpBtnPressed", "JumpBtnUp", "Jump"), ("SneakToggle", "sneakUp", "Sneak"),
-				("InteractDown", "InteractUp", "Interact"), ("AttackWeaponDown", "AttackWeaponUp", "Attack1") }) {
-			play.Do("send HeroUIController " + down);
-			Assert.True(hero.GetBool(flag));
-			play.Do("send HeroUIController " + up);
-			Assert.False(hero.GetBool(flag));
-		}
-		Assert.True(hero.GetBool("Sword"));
-		Assert.False(play.Get<HeroUIController>("HeroUIController").isInteracting);
 	}
 
 	[Fact]

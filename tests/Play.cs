@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+using ChartboostSDK;
 using UnityEngine;
 using Xunit;
 
@@ -12,14 +15,25 @@ public sealed class Play
 	public readonly StringWriter Output = new StringWriter();
 	readonly string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 
+	// The statics of the game and its stand-ins as a new process starts them, read before any test runs.
+	static readonly List<(FieldInfo field, object value)> starts = new List<(FieldInfo, object)>();
+
+	static Play () {
+		foreach (Type t in typeof(GeneratePrisoners).Assembly.GetTypes())
+			if (!t.IsGenericTypeDefinition) {
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral) starts.Add((f, f.GetValue(null)));
+			}
+	}
+
 	public Play (string scene, params (string key, int value)[] prefs) {
 		Scenes.Register();
 		Engine.Reset(data, 7);
-		// Statics start at their defaults in a new process.
-		foreach (Type t in typeof(GeneratePrisoners).Assembly.GetTypes())
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsInitOnly && !f.IsLiteral && !t.IsGenericTypeDefinition)
-					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		// Statics start as in a new process; a fixed collection (Chartboost's cache) starts empty.
+		foreach (var (f, value) in starts)
+			if (!f.IsInitOnly) f.SetValue(null, value);
+			else if (value is ICollection<CBLocation> collection) collection.Clear();
 		foreach (var p in prefs)
 			PlayerPrefs.SetInt(p.key, p.value);
 		Console.SetOut(Output);
