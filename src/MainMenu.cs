@@ -408,8 +408,8 @@ public class MainMenu : MonoBehaviour {
 			}
 			buttons[4].GetComponent<TweenPosition>().PlayReverse();
 			PlayerPrefs.SetInt ("LevelSelected", sender);
+			popups.SetActive(true);
 		}
-		popups.SetActive(true);
 	}
 	public void EnablePlayer()
 	{

@@ -97,9 +97,12 @@ public class MenuTests
 		Assert.Equal(new[] { false, true, true, true, true, true, true, true }, Locks(play));
 		play.Do("send MainMenu LevelSelected 2");
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelSelected"));
+		Assert.False(play.Active("popups"));
 		play.Do("send MainMenu ModeSelect easy", "wait 0.1", "send MainMenu LevelSelected 3");
 		Assert.Equal(3, PlayerPrefs.GetInt("LevelSelected"));
 		Assert.True(play.Active("popups"));
+		play.Do("send popups Cancel", "wait 1");
+		Assert.Equal(3, play.Get<GeneratePrisoners>("generatePrisons").levelNumber);
 	}
 
 	static bool[] Locks (Play play) {
