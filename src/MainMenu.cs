@@ -164,7 +164,7 @@ public class MainMenu : MonoBehaviour {
 		if(GeneratePrisoners.currentGameLevel==GeneratePrisoners.GameLevel.Easy)
 		{
 			int unLockedLevel = PlayerPrefs.GetInt("locked");
-			for(int ind=0;ind< unLockedLevel;ind++)
+			for(int ind=0;ind< unLockedLevel && ind<8;ind++)
 			{
 				locked[ind].SetActive(false);
 			}
@@ -181,7 +181,7 @@ public class MainMenu : MonoBehaviour {
 		{
 			int unLockedLevel = PlayerPrefs.GetInt("locked_m");
 			print("temp2   " + unLockedLevel);
-			for(int ind=0;ind< unLockedLevel;ind++)
+			for(int ind=0;ind< unLockedLevel && ind<8;ind++)
 			{
 				locked[ind].SetActive(false);
 			}
@@ -198,7 +198,7 @@ public class MainMenu : MonoBehaviour {
 		{
 			int unLockedLevel = PlayerPrefs.GetInt("locked_h");
 			print("temp3   " + unLockedLevel);
-			for(int ind=0;ind< unLockedLevel;ind++)
+			for(int ind=0;ind< unLockedLevel && ind<8;ind++)
 			{
 				locked[ind].SetActive(false);
 			}

@@ -255,8 +255,8 @@ public class UIManager : MonoBehaviour {
 			GM.Map.SetActive(false);
 	}
 	/// <summary>
-	/// Stores levelNumber + 1 under a separate key for each difficulty. For example, finishing Easy
-	/// level 4 writes locked = 5.
+	/// Keeps the higher of the stored value and levelNumber + 1 under a separate key for each
+	/// difficulty. For example, finishing Easy level 4 writes locked = 5, unless it is higher already.
 	/// </summary>
 	public void ShowLevelSuccess()
 	{
@@ -265,15 +265,18 @@ public class UIManager : MonoBehaviour {
 		print ("current level" + GeneratePrisoners.currentGameLevel); 
 		if (GeneratePrisoners.currentGameLevel == GeneratePrisoners.GameLevel.Easy)
 		{
-			PlayerPrefs.SetInt("locked",Gprisoners.levelNumber+1);
+			if(Gprisoners.levelNumber+1 > PlayerPrefs.GetInt("locked"))
+				PlayerPrefs.SetInt("locked",Gprisoners.levelNumber+1);
 		}
 		if (GeneratePrisoners.currentGameLevel == GeneratePrisoners.GameLevel.Medium) 
 		{
-			PlayerPrefs.SetInt ("locked_m",Gprisoners.levelNumber+1);
+			if(Gprisoners.levelNumber+1 > PlayerPrefs.GetInt("locked_m"))
+				PlayerPrefs.SetInt ("locked_m",Gprisoners.levelNumber+1);
 		}
 		if (GeneratePrisoners.currentGameLevel == GeneratePrisoners.GameLevel.Hard) 
 		{
-			PlayerPrefs.SetInt ("locked_h",Gprisoners.levelNumber+1);
+			if(Gprisoners.levelNumber+1 > PlayerPrefs.GetInt("locked_h"))
+				PlayerPrefs.SetInt ("locked_h",Gprisoners.levelNumber+1);
 		}
 
 		GameObject.Find ("HeroUIController").GetComponent<HeroUIController> ().Attack1Up ();

@@ -105,7 +105,7 @@ public class MenuTests
 		Assert.Equal(3, play.Get<GeneratePrisoners>("generatePrisons").levelNumber);
 	}
 
-	static bool[] Locks (Play play) {
+	internal static bool[] Locks (Play play) {
 		var locks = new bool[8];
 		for (int i = 0; i < 8; i++) locks[i] = play["Lock" + (i + 1)].activeSelf;
 		return locks;

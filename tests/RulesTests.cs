@@ -5,16 +5,25 @@ using Xunit;
 public class RulesTests
 {
 	[Fact]
-	public void Progress_is_saved_per_difficulty_and_its_record_never_goes_back () {
+	public void Progress_is_saved_per_difficulty_and_a_replay_keeps_later_levels_open () {
 		var play = Play.Level("medium", 2, ("Medium", 5)).Do("wait 15.1", "send HeroUIController Attack1Down");
 		foreach (GameObject prisoner in play.Spawned())
 			play.Hit(play["Player/Fist"], prisoner, 5);
 		play.Do("wait 3.1");
 		Assert.True(play.Active("Exit2"));
 		play.Do("touch Exit2 Player");
-		Assert.Equal(3, PlayerPrefs.GetInt("locked_m"));
+		Assert.Equal(8, PlayerPrefs.GetInt("locked_m"));
 		Assert.Equal(8, PlayerPrefs.GetInt("locked"));
 		Assert.Equal(5, PlayerPrefs.GetInt("Medium"));
+	}
+
+	[Fact]
+	public void Finishing_level_8_opens_every_level_in_the_menu () {
+		var play = Play.Level("easy", 8).Do("wait 0.2", "send HeroUIController Attack1Down");
+		play.Hit(play["Player/Fist"], play.Spawned()[0], 7).Do("wait 3.1", "touch Exit8 Player");
+		Assert.Equal(9, PlayerPrefs.GetInt("locked"));
+		play.Do("wait 1.1", "send UIManager NextBtnPressed", "wait 1.1", "send MainMenu ModeSelect easy", "wait 1.1");
+		Assert.Equal(new bool[8], MenuTests.Locks(play));
 	}
 
 	[Fact]
