@@ -426,7 +426,8 @@ public class HealthScript : MonoBehaviour {
 	}
 	void callGameOver()
 	{
-		GameObject.Find ("3DCoin").GetComponent<OnCollisionScript>().set_coins();
+		if(GameObject.Find ("3DCoin"))
+			GameObject.Find ("3DCoin").GetComponent<OnCollisionScript>().set_coins();
 		prisonerDeathCount = 0;
 		GameObject.Find("UIManager").GetComponent<UIManager>().RadarCam.SetActive(false);
 		Camera.main.gameObject.SetActive(false);

@@ -97,8 +97,8 @@ public class FightTests
 	}
 
 	[Fact]
-	public void Prisoners_chase_and_hit_the_player_until_the_level_fails () {
-		var play = Play.Level("easy", 1).Do("wait 0.2");
+	public void Prisoners_chase_and_hit_the_player_until_the_level_fails_and_picked_coins_stay () {
+		var play = Play.Level("easy", 1, ("currencyPref", 100)).Do("wait 0.2", "touch 3DCoin Player");
 		string prisoner = play.Spawned()[0].name;
 		Animator swing = play.Get<Animator>(prisoner);
 		for (int i = 0; i < 11; i++) {
@@ -115,6 +115,7 @@ public class FightTests
 		Assert.True(play.Get<AudioSource>("Audios/LevelFailSound").isPlaying);
 		Assert.Equal(Vector3.zero, play["LevelFail/FailButtons"].transform.localPosition);
 		Assert.False(play.Get<AIEnemyHit>(prisoner).enabled);
+		Assert.Equal(112, PlayerPrefs.GetInt("currencyPref"));
 	}
 
 	[Fact]
