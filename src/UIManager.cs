@@ -61,7 +61,7 @@ public class UIManager : MonoBehaviour {
 
 		hero = GameObject.Find("Player");
 		turn_on=true;
-		weaponBtn.SetActive(true);
+		weaponBtn.SetActive(GeneratePrisoners.currentGameLevel != GeneratePrisoners.GameLevel.Easy);
 		btnTap = GameObject.Find("BtnTap").GetComponent<AudioSource>();
 		GM = GameObject.Find("GameManager").GetComponent<GameManager>();
 		// The inspector value is replaced by the GameManager's Bus, so LiftUpBtnPressed looks for

@@ -41,6 +41,7 @@ public class LevelTests
 		Assert.Equal("0 / " + (generator.prisonersCount + (level == 1 || level == 7 ? 2 : level == 8 ? 1 : 0)), play.Get<Text>("PrisonerCount").text);
 
 		Assert.Equal(mode > 0 && level <= 2, play.Active("Hint"));
+		Assert.Equal(mode > 0, play.Active("WeaponBtn"));
 		Assert.Equal(level == 3, play.Active("Level3Prisoner"));
 		Assert.Equal(level == 7, play.Active("Warden"));
 		Assert.Equal(level == 8, play.Active("Lazers"));
