@@ -13,8 +13,9 @@ public class HeroCtrl : MonoBehaviour {
 
 	public void Attack1Down () {
 		anim.SetBool("Attack1", true);
-		// The combo is bought for one level in the level popup, which saves "NewCombo" as 0.
-		if (PlayerPrefs.GetInt("NewCombo") == 0)
+		// The combo is bought for one level in the level popup, which saves "NewCombo" as 0; a
+		// level started with nothing saved has not bought it.
+		if (PlayerPrefs.GetInt("NewCombo", 1) == 0)
 			anim.SetBool("NewCombo", true);
 	}
 

@@ -133,8 +133,10 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Combo_bought_in_the_popup_lands_combo_blows () {
-		var play = new Play("MainMenu", ("currencyPref", 2000)).Do("send MainMenu LevelSelected 1", "send popups comboClick", "wait 1");
+	public void Combo_bought_in_the_popup_lands_combo_blows_and_is_not_given_unpaid () {
+		var play = new Play("Level1New").Do("send HeroUIController Attack1Down");
+		Assert.False(play.Get<Animator>("Player").GetBool("NewCombo"));
+		play = new Play("MainMenu", ("currencyPref", 2000)).Do("send MainMenu LevelSelected 1", "send popups comboClick", "wait 1");
 		Assert.Equal(200, PlayerPrefs.GetInt("currencyPref"));
 		play.Do("send Objective1/OK when_clicked", "send HeroUIController Attack1Down");
 		Assert.True(play.Get<Animator>("Player").GetBool("NewCombo"));
