@@ -48,7 +48,9 @@ public static partial class Scenes
 		hero.Add<Radar>(r => r.RadarMarker = marker);
 		hero.Add<HealthScript>(h => { h.PlayerSlider = healthSlider; h.Bar = Obj("Bar", hero); });
 		hero.Add<ActiveWeapon>(w => {
-			w.playerWeapons = Many(2, i => Obj("Weapon" + i, hero, false));
+			w.playerWeapons = Many(2, i => Obj("Weapon" + i, hero, false).Solid(true));
+			foreach (GameObject weapon in w.playerWeapons)
+				weapon.Add<WeaponHit>(h => h.hasBat = true);
 			w.shield = Obj("Shield", hero, false);
 		});
 		Obj("Fist", hero).Solid(true).Add<WeaponHit>();
@@ -106,6 +108,9 @@ public static partial class Scenes
 		});
 
 		GameObject police = Obj("Police", null, false, "Man").At(0, 0, 80).Solid();
+		// The hero rig's own parts come first: GeneratePrisoners switches children 0 and 1 off on every copy.
+		Obj("RigCamera", police);
+		Obj("RigControls", police);
 		Obj("Cone", police).Solid(true, 6).Add<Camera_detection>(c => { c.slide = alert; c.gameManager = gameManager; c.Cam = mainCamera; });
 		GameObject policeBar = Obj("Bar", Obj("BarHolder", police));
 		police.Add<Animator>();
@@ -119,9 +124,11 @@ public static partial class Scenes
 		police.Add<Rifle_police>();
 		police.Add<PolicePrefatHit>();
 
-		GameObject[] guards = Many(6, i => Guard("Guard" + (i + 1), police, alert, gameManager, mainCamera, 10 * i));
+		// The police that a cone calls: a fighter that the player's blows hurt, as the prisoners are.
+		GameObject alarmPolice = Prisoner("AlarmPolice", false, new Vector3(-10, 0, 70));
+		GameObject[] guards = Many(6, i => Guard("Guard" + (i + 1), alarmPolice, alert, gameManager, mainCamera, 10 * i));
 		Obj("AlarmCamera").At(-20, 0, 60).Solid(true, 6).Add<Camera_detection>(c => {
-			c.tag = "cone"; c.slide = alert; c.gameManager = gameManager; c.Cam = mainCamera; c.police = police;
+			c.tag = "cone"; c.slide = alert; c.gameManager = gameManager; c.Cam = mainCamera; c.police = alarmPolice;
 		});
 		GameObject sneakBtn = Obj("SneakBtn", null, false);
 		GameObject spots = Obj("SneakSpots");

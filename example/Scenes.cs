@@ -56,7 +56,9 @@ public static partial class Scenes
 	static Text Label (string name, GameObject parent = null) { return Obj(name, parent).Add<Text>(); }
 	static AudioSource Sound (string name, GameObject parent = null) { return Obj(name, parent).Add<AudioSource>(); }
 
+	// What slides in starts at its tween's from, off screen.
 	static TweenPosition Slide (GameObject go, bool playing = false) {
+		go.transform.localPosition = new Vector3(0, -400, 0);
 		return go.Add<TweenPosition>(t => { t.from = new Vector3(0, -400, 0); t.to = Vector3.zero; t.duration = 0.5f; t.enabled = playing; });
 	}
 
@@ -147,9 +149,12 @@ public static partial class Scenes
 		Obj("FillSlider").Add<Slider>();
 		GameObject tank = Obj("TankFill");
 		tank.Add<Image>(i => i.fillAmount = 0);
-		GameObject shop = Obj("MilkShop").At(0, 0, 0).Solid(true, 4);
-		shop.Add<Renderer>();
-		shop.Add<MilkManager>(m => { m.MilkBottles_Required = 2; m.TankFill_Slider = tank; });
+		// Milk3 empties the tank in three stages, one at each of its shops.
+		for (int i = 1; i <= (Application.loadedLevel == 3 ? 3 : 1); i++) {
+			GameObject shop = Obj(i == 1 ? "MilkShop" : "MilkShop" + i).At(-20 * (i - 1), 0, 0).Solid(true, 4);
+			shop.Add<Renderer>();
+			shop.Add<MilkManager>(m => { m.MilkBottles_Required = 2; m.TankFill_Slider = tank; });
+		}
 		for (int i = 1; i <= 2; i++) {
 			GameObject house = Obj("House" + i).At(20 * i, 0, 0).Solid(true, 4);
 			house.Add<Renderer>();
@@ -222,7 +227,7 @@ public static partial class Scenes
 		ui.Add<UIControllerEdy>(u => u.MainCamera = mainCamera);
 		GameObject man = Obj("Passenger").At(5, 0, 0);
 		man.Add<Animator>();
-		man.Add<Rigidbody>();
+		man.Add<Rigidbody>(r => r.useGravity = false);
 		man.Add<CapsuleCollider>();
 		man.Add<ManWalk>();
 		man.Add<ManCollision>(m => m.canCollide = true);

@@ -23,12 +23,17 @@ public class PartsTests
 	[Fact]
 	public void Alarm_cone_calls_police_who_count_towards_the_exit () {
 		var play = Play.Level("easy", 2).Do("touch AlarmCamera Player", "wait 0.1");
-		GameObject police = play["Police(Clone)"];
+		GameObject police = play["AlarmPolice(Clone)"];
 		Assert.True(police.activeInHierarchy);
 		Assert.True(Vector3.Distance(new Vector3(-10, 0, 70), police.transform.position) < 2);
 		Assert.NotNull(police.transform.FindChild("RadarMarker(Clone)"));
 		Assert.Equal(1, HealthScript.temp_police);
 		Assert.Equal("0 / 5", play.Get<Text>("PrisonerCount").text);
+		play.Do("wait 15.1", "send HeroUIController Attack1Down");
+		foreach (GameObject fighter in play.Spawned())
+			play.Hit(play["Player/Fist"], fighter, 3);
+		play.Do("wait 3.1");
+		Assert.True(play.Active("Exit2"));
 	}
 
 	[Fact]
@@ -83,8 +88,9 @@ public class PartsTests
 	}
 
 	[Fact]
-	public void Police_hit_by_a_prisoner_turns_on_it () {
-		var play = Play.Level("easy", 2).Do("touch AlarmCamera Player", "wait 0.2");
+	public void Police_see_the_player_and_turn_on_a_prisoner_who_hits_them () {
+		var play = Play.Level("easy", 5).Do("wait 0.2", "touch Police(Clone)/Cone Player");
+		Assert.True(play.Get<Animator>("Police(Clone)").GetBool("IsShooting"));
 		string prisoner = play.Spawned()[0].name;
 		play.Hit(prisoner + "/Fist", "Police(Clone)");
 		Assert.Equal(prisoner, play.Get<NavAgentMove>("Police(Clone)").FollowObject.name);
@@ -173,11 +179,12 @@ public class PartsTests
 		var play = Play.Level("easy", 1).Do("wait 0.2", "send HeroUIController WeaponTogDown", "wait 0.1");
 		Assert.True(play.Active("Player/Weapon0"));
 		Assert.Equal("bat", play.Get<Image>("AttackBtn").overrideSprite.name);
+		string prisoner = play.Spawned()[0].name;
+		play.Do("send HeroUIController AttackWeaponDown").Hit("Player/Weapon0", prisoner).Do("send HeroUIController AttackWeaponUp");
+		Assert.Equal(10f, play.Get<HealthScript>(prisoner).currentHealth);
 		play.Do("send HeroUIController WeaponTogUp", "send HeroUIController ChangePlayerWeaponState", "wait 0.1");
 		Assert.False(play.Active("Player/Weapon0"));
 		Assert.Equal("punch", play.Get<Image>("AttackBtn").overrideSprite.name);
-
-		string prisoner = play.Spawned()[0].name;
 		play.Until(() => play.Get<IsHittingScript>(prisoner).isHitting).Do("send HeroUIController ShieldBtnDown").Hit(prisoner + "/Fist", "Player");
 		Assert.True(play.Get<Animator>("Player").GetBool("isBlocking"));
 		Assert.Equal(1f, play.Get<Slider>("HealthSlider").value);

@@ -49,6 +49,18 @@ public class SisterGameTests
 	}
 
 	[Fact]
+	public void Milk3_tank_empties_in_three_stages_one_at_each_shop () {
+		var play = new Play("Milk3").Do("touch MilkShop Player", "wait 5.1");
+		Assert.Equal(0.7f, play.Get<Image>("TankFill").fillAmount, 3);
+		Assert.False(play.Get<Collider>("MilkShop").enabled);
+		play.Do("wait 3", "touch MilkShop2 Player", "wait 5.1");
+		Assert.Equal(0.3f, play.Get<Image>("TankFill").fillAmount, 3);
+		play.Do("wait 3", "touch MilkShop3 Player", "wait 5.1");
+		Assert.Equal(0f, play.Get<Image>("TankFill").fillAmount);
+		Assert.False(play.Get<Collider>("MilkShop3").enabled);
+	}
+
+	[Fact]
 	public void Bank_heist_reveals_each_cash_place_then_the_car_and_opens_the_doors () {
 		var play = new Play("Bank");
 		Assert.True(play.Active("Cash1"));
