@@ -58,8 +58,9 @@ public static partial class Scenes
 
 	// What slides in starts at its tween's from, off screen.
 	static TweenPosition Slide (GameObject go, bool playing = false) {
-		go.transform.localPosition = new Vector3(0, -400, 0);
-		return go.Add<TweenPosition>(t => { t.from = new Vector3(0, -400, 0); t.to = Vector3.zero; t.duration = 0.5f; t.enabled = playing; });
+		TweenPosition tween = go.Add<TweenPosition>(t => { t.from = new Vector3(0, -400, 0); t.to = Vector3.zero; t.duration = 0.5f; t.enabled = playing; });
+		go.transform.localPosition = tween.from;
+		return tween;
 	}
 
 	static GameObject PopUp (string name, bool active = false) {
