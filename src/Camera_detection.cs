@@ -36,11 +36,12 @@ public class Camera_detection : MonoBehaviour {
 
 		if ((colObj.name == "Player")&& (transform.tag != "cone"))
 						{
-						// Each entry costs 0.1; the exact compare to 0 can miss because of float
-						// error, and the slider clamps at its minimum.
+						// Each entry costs 0.1 and the slider clamps at its minimum, so the tenth
+						// entry from 1 reads exactly 0. Only the entry that empties it fails the level.
+						float lastValue = slide.value;
 						slide.value -= 0.1f;
 						hero.SetBool ("GettingHit", true);
-						if (slide.value == 0) {
+						if (slide.value == 0 && lastValue > 0) {
 
 								StartCoroutine (wait_for_it ());
 						}
@@ -72,6 +73,8 @@ public class Camera_detection : MonoBehaviour {
 
 				}
 	void OnTriggerExit(Collider colObj) {
+		if (colObj.name != "Player")
+			return;
 		GameObject p2 = gameObject.transform.root.gameObject;
 		hero.SetBool ("GettingHit",false);
 		// Only the first exit after a shooting entry resets the police, since it sets inside back

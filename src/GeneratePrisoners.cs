@@ -580,9 +580,8 @@ public class GeneratePrisoners : MonoBehaviour {
 			prefab.GetComponent<RandomIdleAnim> ().enabled = true;
 		}
 
-		// This runs on every level-8 spawn, so the Gangster is added to the radar once per
-		// prisoner.
-		if (levelNumber == 8) {
+		// Only the first level-8 spawn runs this, so the Gangster is added to the radar once.
+		if (levelNumber == 8 && !isPoliceCreated) {
 			Player.GetComponent<Radar> ().createRadarObjects (Gangster);			//creating radar object through scripting
 			Gangster.SetActive (true);
 			Gangster.GetComponent<NavMeshAgent> ().speed = 6;

@@ -50,12 +50,13 @@ public class SlideBackFore : MonoBehaviour {
 		print (obj.name);
 		if(obj.name == "Player") {
 			print (obj.name);
+			float lastValue = slide.value;
 			slide.value = slide.value - 0.1f;
 			player.GetComponent<HealthScript>().PlayerSlider.value = player.GetComponent<HealthScript>().PlayerSlider.value - 0.1f;
 			hero.SetBool("GettingHit",true);
 			// Slider clamps its value to minValue, so with a minimum of 0 this check catches the
-			// hit that empties it.
-			if(slide.value == 0f)
+			// hit that empties it, and only that one.
+			if(slide.value == 0f && lastValue > 0f)
 			{
 				StartCoroutine(wait_for_it());
 			}
