@@ -54,8 +54,7 @@ public static partial class Scenes
 			w.shield = Obj("Shield", hero, false);
 		});
 		Obj("Fist", hero).Solid(true).Add<WeaponHit>();
-		// Tagged MainCamera: the end sequences look it up through Camera.main.
-		Obj("EndCam", hero, false, "MainCamera").Add<Camera>();
+		Obj("EndCam", hero, false).Add<Camera>();
 		GameObject tops = Obj("Tops", hero);
 		tops.Add<SkinnedMeshRenderer>();
 		tops.Add<CostumeChanger>(c => c.costumes = new[] { Tex("jacket1"), Tex("jacket2") });
@@ -171,6 +170,7 @@ public static partial class Scenes
 			Obj("LightBtn").Add<RawImage>();
 			u.engineBtn = Obj("EngineBtn");
 			u.engineBtn.Add<TweenScale>(t => { t.from = Vector3.one; t.to = new Vector3(1.2f, 1.2f, 1.2f); });
+			u.hornSound = Sound("Horn");
 			u.GameplayUI = Obj("GameplayUI");
 			u.PausePanel = Obj("PausePanel", null, false);
 			u.LevelSuccessPanel = success;

@@ -24,12 +24,11 @@ public class Friend_Prisoner : MonoBehaviour {
 			gameObject.GetComponent<Animator>().SetBool("Yelling",false);
 			GameObject.Find ("prisoner").GetComponent<NavAgentMove> ().enabled = true;
 			
-			// Each assignment replaces the whole mask, so the door ends with only FreezeRotationZ
-			// set.
+			// The door is freed to swing open: it keeps its height and turns only about its hinge.
 			door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-			door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY;
-			door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX;
-			door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationZ;
+			door.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezePositionY;
+			door.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezeRotationX;
+			door.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezeRotationZ;
 			deathCount = 0;
 		}
 	}

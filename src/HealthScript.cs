@@ -430,7 +430,9 @@ public class HealthScript : MonoBehaviour {
 			GameObject.Find ("3DCoin").GetComponent<OnCollisionScript>().set_coins();
 		prisonerDeathCount = 0;
 		GameObject.Find("UIManager").GetComponent<UIManager>().RadarCam.SetActive(false);
-		Camera.main.gameObject.SetActive(false);
+		// PrisonerDeath has already switched the main camera off, so Camera.main may find none.
+		if(Camera.main)
+			Camera.main.gameObject.SetActive(false);
 		GameObject.Find("Player").gameObject.transform.FindChild("EndCam").gameObject.SetActive(true);
 		StopPrisonersAttacking();
 		GameObject.Find("Audios").transform.FindChild("LevelFailSound").GetComponent<AudioSource>().Play();

@@ -63,7 +63,7 @@ public class MainMenu : MonoBehaviour {
 		
 		Time.timeScale = 1;
 
-		PlayerPrefs.SetInt ("Sound", 1);
+		PlayerPrefs.SetInt ("Sound", PlayerPrefs.GetInt("Sound", 1));
 
 		if(GameObject.Find ("BGsound")) {
 			GameObject.Find ("BGsound").transform.position =GameObject.Find ("Main Camera").transform.position ;

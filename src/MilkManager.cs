@@ -50,12 +50,13 @@ public class MilkManager : MonoBehaviour {
 	}
 	/// <summary>
 	/// Advances the unloading stage after 3 seconds, so the next Lerp segment starts from where the
-	/// previous one ended.
+	/// previous one ended, over 5 seconds of its own.
 	/// </summary>
 	IEnumerator Delay()
 	{
 		yield return new WaitForSeconds(3);
 		emptyCount ++;
+		rate = 0;
 		Debug.Log(emptyCount);
 	}
 	public void EmptyMilkTanker()

@@ -47,9 +47,9 @@ public class OnCollisionScript : MonoBehaviour {
 				Destroy (door2);
 
 			door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-			door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY;
-			door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX;
-			door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationZ;
+			door.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezePositionY;
+			door.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezeRotationX;
+			door.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezeRotationZ;
 			
 			}
 		}
@@ -73,9 +73,9 @@ public class OnCollisionScript : MonoBehaviour {
 				Destroy (door2);
 
 					door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-				door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY;
-				door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX;
-				door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationZ;
+				door.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezePositionY;
+				door.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezeRotationX;
+				door.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezeRotationZ;
 				Destroy(gameObject);
 			}
 			else{

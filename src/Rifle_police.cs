@@ -11,6 +11,7 @@ public class Rifle_police : MonoBehaviour {
 
 	private Vector3 startPos;
 	private bool walking = true;
+	private bool waiting;
 	public  bool For_coins;
 	public bool horizontal;
 	private int temp;
@@ -111,7 +112,7 @@ else
 			
 			transform.position = pos;
 		}
-		else
+		else if(!waiting)
 			StartCoroutine(wait_for_it());
 
 		
@@ -120,6 +121,8 @@ else
 	
 	IEnumerator wait_for_it()
 	{
+		// One rest at a time: Update starts no other while this one waits.
+		waiting = true;
 		 // Turns round only when exactly one end was reached since the last reset.
 		 if (temp==1) {
 						gameObject.transform.Rotate (0, 180, 0);
@@ -130,6 +133,7 @@ else
 		police.SetBool("IsIdle" , true);
 		yield return new WaitForSeconds (5);
 		walking = true;
+		waiting = false;
 
 
 	}

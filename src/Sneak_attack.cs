@@ -25,8 +25,10 @@ public class Sneak_attack : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider obj)
 	{
-		// Any collider entering sets the spot. Names outside "1" to "6" leave the previous value
-		// in place.
+		// Only the player entering sets the spot. Names outside "1" to "6" leave the previous
+		// value in place.
+		if(obj.tag != "Player")
+			return;
 		if(gameObject.name == "1")
 		{
 			value_for_sneak = 1;
@@ -53,7 +55,6 @@ public class Sneak_attack : MonoBehaviour {
 		}
 		print("this is the player "+value_for_sneak);
 
-		// A non-player collider entering hides the button, even while the player is still inside.
 		if(obj.tag == "Player")
 		{
 			button.SetActive(true);

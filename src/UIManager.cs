@@ -210,6 +210,7 @@ public class UIManager : MonoBehaviour {
 		HealthScript.temp_police=0;
 		Camera_detection.j = 0;
 		OnCollisionScript.currencyInKill = 0;
+		HealthScript.prisonerDeathCount = 0;
 		PausePanel.SetActive(false);
 		if (PlayerPrefs.GetInt("Sound")==1)
 		{
@@ -608,13 +609,13 @@ public class UIManager : MonoBehaviour {
 	/// </summary>
 	public void hornSoundPlay()
 	{
-		if (GM.SirenSound.isPlaying == false) 
+		if (hornSound.isPlaying == false) 
 		{
-			GM.SirenSound.Play();
+			hornSound.Play();
 		}
 	} 
 	public void hornSoundStop()
 	{
-		GM.SirenSound.Stop();
+		hornSound.Stop();
 	}
 }

@@ -129,6 +129,7 @@ public class FightTests
 		play.Hit("Player/Fist", "Inmate1", 3).Hit("Player/Fist", "Inmate2", 3).Do("wait 3.1");
 		Assert.True(play.Active("Arrow"));
 		Assert.True(OnCollision_door.open);
+		Assert.Equal(RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ, play.Get<Rigidbody>("CellDoor").constraints);
 		play.Do("touch Exit1 Player");
 		Assert.True(play.Active("Player/EndCam"));
 		Assert.True(play.Get<AudioSource>("Audios/LevelSuccessSound").isPlaying);

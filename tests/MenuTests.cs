@@ -57,6 +57,10 @@ public class MenuTests
 		Assert.False(play.Get<AudioSource>("BGsound").isPlaying);
 		play.Do("send MainMenu MusicBtnPressed");
 		Assert.True(play.Get<AudioSource>("BGsound").isPlaying);
+
+		play = new Play("MainMenu", ("Sound", 0)).Do("wait 0.1");
+		Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
+		Assert.Equal("soundOff", play.Get<RawImage>("SoundBtn").texture.name);
 	}
 
 	[Fact]

@@ -17,7 +17,7 @@ public class PartsTests
 		play.Do("touch Key(Clone) Player", "wait 0.1");
 		Assert.Null(play["Key(Clone)"]);
 		Assert.Null(play["Door2"]);
-		Assert.Equal(RigidbodyConstraints.FreezeRotationZ, play.Get<Rigidbody>("CellDoor").constraints);
+		Assert.Equal(RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ, play.Get<Rigidbody>("CellDoor").constraints);
 	}
 
 	[Fact]
@@ -75,6 +75,10 @@ public class PartsTests
 		Assert.Equal(rest, play["Guard1"].transform.position);
 		play.Do("wait 0.2");
 		Assert.NotEqual(rest, play["Guard1"].transform.position);
+		play.Until(() => play.Get<Animator>("Guard1").GetBool("IsIdle"), 5);
+		rest = play["Guard1"].transform.position;
+		play.Do("wait 4.9");
+		Assert.Equal(rest, play["Guard1"].transform.position);
 	}
 
 	[Fact]
@@ -103,7 +107,7 @@ public class PartsTests
 	public void Sneak_attack_chokes_the_guard_from_behind () {
 		var play = Play.Level("easy", 1).Do("touch SneakSpots/3 Player");
 		Assert.True(play.Active("SneakBtn"));
-		play.Do("send SneakSpots/3 clicked");
+		play.Do("touch SneakSpots/5 Guard5", "send SneakSpots/3 clicked");
 		Assert.Equal(play["SneakPos3"].transform.position, play["Player"].transform.position);
 		Assert.True(play.Get<Animator>("Player").GetBool("fromBehind"));
 		Assert.True(play.Get<Animator>("Guard3").GetBool("IsChoking"));
@@ -138,7 +142,7 @@ public class PartsTests
 		play.Do("send HeroUIController Attack1Down").Hit("Player/Fist", play.Spawned()[0].name, 3).Do("wait 3.2");
 		Assert.False(play.Get<Animator>("FriendPrisoner").GetBool("Yelling"));
 		Assert.True(play.Get<NavAgentMove>("prisoner").enabled);
-		Assert.Equal(RigidbodyConstraints.FreezeRotationZ, play.Get<Rigidbody>("FriendDoor").constraints);
+		Assert.Equal(RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ, play.Get<Rigidbody>("FriendDoor").constraints);
 		play.Do("wait 1");
 		Assert.True(play.Get<Animator>("prisoner").GetBool("Walking"));
 	}
@@ -226,11 +230,13 @@ public class PartsTests
 		play.Do("send UIManager LightsToggle LightBtn");
 		Assert.False(play.Get<Light>("Bus/BusLight1").enabled);
 
-		play.Do("send UIManager SirenToggle");
-		Assert.True(play.Get<AudioSource>("Siren").isPlaying);
 		play.Do("send UIManager SirenToggle", "send UIManager hornSoundPlay");
 		Assert.True(play.Get<AudioSource>("Siren").isPlaying);
+		Assert.True(play.Get<AudioSource>("Horn").isPlaying);
 		play.Do("send UIManager hornSoundStop");
+		Assert.False(play.Get<AudioSource>("Horn").isPlaying);
+		Assert.True(play.Get<AudioSource>("Siren").isPlaying);
+		play.Do("send UIManager SirenToggle");
 		Assert.False(play.Get<AudioSource>("Siren").isPlaying);
 
 		play.Do("send UIManager PauseBtnPressed", "send IntroCam OnAnimationComplete");

@@ -27,6 +27,16 @@ public class RulesTests
 	}
 
 	[Fact]
+	public void A_kill_that_lands_after_the_exit_does_not_count_in_the_next_level () {
+		var play = Play.Level("easy", 1).Do("wait 0.2", "send HeroUIController Attack1Down");
+		play.Hit("Player/Fist", play.Spawned()[0].name, 3).Do("wait 3.1");
+		play.Hit("Player/Fist", "Inmate1", 3).Do("touch Exit1 Player", "wait 3.1");
+		Assert.Equal(1, HealthScript.prisonerDeathCount);
+		play.Do("send UIManager NextBtnPressed");
+		Assert.Equal(0, HealthScript.prisonerDeathCount);
+	}
+
+	[Fact]
 	public void Exit_touched_before_enough_kills_does_nothing () {
 		var play = Play.Level("easy", 8).Do("wait 0.2");
 		Assert.True(play.Active("Exit8"));
