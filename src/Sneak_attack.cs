@@ -55,14 +55,7 @@ public class Sneak_attack : MonoBehaviour {
 		}
 		print("this is the player "+value_for_sneak);
 
-		if(obj.tag == "Player")
-		{
-			button.SetActive(true);
-		}
-		else
-		{
-			button.SetActive(false);
-		}
+		button.SetActive(true);
 	}
 
 	void OnTriggerExit(Collider obj) {
