@@ -18,18 +18,18 @@ public class Camera_detection : MonoBehaviour {
 	/// Static, so every detector shares one flag: after one police object starts shooting, the
 	/// others skip the shooting block until the player leaves.
 	/// </summary>
-	static bool inside = false;
+	static bool canShoot = false;
 
-	static int i;
+	static int escapeCount;
 
-     public static int j;
+     public static int policeCalled;
 
 
 	void Start () {
 
 		hero = GameObject.Find ("Player").GetComponent<Animator> ();
 		GPrisoner = GameObject.Find("generatePrisons").GetComponent<GeneratePrisoners>();
-		inside = true;	
+		canShoot = true;	
 
 	}
 	void OnTriggerEnter(Collider colObj) {
@@ -45,25 +45,25 @@ public class Camera_detection : MonoBehaviour {
 
 								StartCoroutine (wait_for_it ());
 						}
-			GameObject p1 = gameObject.transform.root.gameObject;
-			if (p1.tag == "Man" && inside) {
+			GameObject root = gameObject.transform.root.gameObject;
+			if (root.tag == "Man" && canShoot) {
 				print ("In police");
 				GameObject.Find ("Player").GetComponent<HealthScript> ().PlayerSlider.value = GameObject.Find ("Player").GetComponent<HealthScript> ().PlayerSlider.value - 0.1f;
-				p1.transform.LookAt (hero.transform);
-				p1.GetComponent<Animator> ().SetBool (
+				root.transform.LookAt (hero.transform);
+				root.GetComponent<Animator> ().SetBool (
 					"IsShooting", true);
-				p1.GetComponent<Animator> ().SetBool ("IsWalking", false);
+				root.GetComponent<Animator> ().SetBool ("IsWalking", false);
 
-				p1.GetComponent<Animator> ().SetBool ("IsIdle", false);
-				p1.GetComponent<Rifle_police> ().enabled = false;
-				inside = false;
+				root.GetComponent<Animator> ().SetBool ("IsIdle", false);
+				root.GetComponent<Rifle_police> ().enabled = false;
+				canShoot = false;
 			}
 				}
 
 		else if ((colObj.name == "Player")&& (transform.tag == "cone"))
 						{
-								j++;
-			HealthScript.temp_police = j;
+								policeCalled++;
+			HealthScript.temp_police = policeCalled;
 			print("I am here");
 								GameObject go;
 							go = 	(GameObject)Instantiate(police,new Vector3(this.gameObject.transform.position.x+10,this.gameObject.transform.position.y,this.gameObject.transform.position.z+10),Quaternion.identity);
@@ -75,18 +75,18 @@ public class Camera_detection : MonoBehaviour {
 	void OnTriggerExit(Collider colObj) {
 		if (colObj.name != "Player")
 			return;
-		GameObject p2 = gameObject.transform.root.gameObject;
+		GameObject root = gameObject.transform.root.gameObject;
 		hero.SetBool ("GettingHit",false);
-		// Only the first exit after a shooting entry resets the police, since it sets inside back
+		// Only the first exit after a shooting entry resets the police, since it sets canShoot back
 		// to true.
-		if (p2.tag == "Man" && !inside) {
+		if (root.tag == "Man" && !canShoot) {
 			
 			if_caught ();
-			p2.GetComponent<Animator> ().SetBool (
+			root.GetComponent<Animator> ().SetBool (
 				"IsShooting", false);
-			p2.GetComponent<Animator> ().SetBool ("IsWalking", true);
-			i++;
-			inside = true;
+			root.GetComponent<Animator> ().SetBool ("IsWalking", true);
+			escapeCount++;
+			canShoot = true;
 		}
 		}
 
@@ -108,11 +108,11 @@ public class Camera_detection : MonoBehaviour {
 	}
 
 			public void if_caught(){
-		GameObject p3 = gameObject.transform.root.gameObject;
-		p3.GetComponent<Animator> ().SetBool ("IsShooting", false);
-		p3.GetComponent<Animator> ().SetBool ("IsWalking", true);
-		p3.GetComponent<Animator> ().SetBool ("IsIdle", false);
-		p3.GetComponent<NavAgentMove> ().enabled = true;
-		p3.GetComponent<Rifle_police> ().enabled = false;
+		GameObject root = gameObject.transform.root.gameObject;
+		root.GetComponent<Animator> ().SetBool ("IsShooting", false);
+		root.GetComponent<Animator> ().SetBool ("IsWalking", true);
+		root.GetComponent<Animator> ().SetBool ("IsIdle", false);
+		root.GetComponent<NavAgentMove> ().enabled = true;
+		root.GetComponent<Rifle_police> ().enabled = false;
 	}
 }

@@ -44,9 +44,9 @@ public class GeneratePrisoners : MonoBehaviour {
 	private int policeCount;
 	private bool isPoliceCreated,canCreatePolice,canNavAgentMove,canAIEnemyHit;
 	private Vector3 positionPrisoners;
-	private int rnint;
-	private GameObject[] TempPolice,prefabCount;
-	private int policeINdex;
+	private int anchorIndex;
+	private GameObject[] TempPolice,prisoners;
+	private int policeIndex;
 	private GameObject police;
 	private int count;
 	void Awake() {
@@ -64,12 +64,12 @@ public class GeneratePrisoners : MonoBehaviour {
 		}
 
 		// Only 0 and 1 switch characters; any other value leaves both as set in the scene.
-		int num = PlayerPrefs.GetInt ("ActivePlayer");
-		print ("what is it yellow or casual = " + num);
-		if (num == 0) {
+		int activePlayer = PlayerPrefs.GetInt ("ActivePlayer");
+		print ("what is it yellow or casual = " + activePlayer);
+		if (activePlayer == 0) {
 			active_player [0].SetActive (true);
 			active_player [1].SetActive (false);
-		} else if (num == 1) {
+		} else if (activePlayer == 1) {
 			print("Player2 active");
 			active_player [0].SetActive (false);
 			active_player [1].SetActive (true);
@@ -135,7 +135,7 @@ public class GeneratePrisoners : MonoBehaviour {
 	/// </summary>
 	void PrisonersPositions(){
 		// The integer overload excludes the top value, so this gives 0, 1 or 2.
-		rnint = UnityEngine.Random.Range (0, 3);
+		anchorIndex = UnityEngine.Random.Range (0, 3);
 		if (currentGameLevel == GameLevel.Easy) {
 			switch (levelNumber) {
 			//easy 1st level
@@ -183,7 +183,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				}
 				// Example: on level 3, anchor 0 sits at (185.4, 2.8, 247), giving x from 169.4 to
 				// 185.4 and z from 247 to 263. Height always comes from the prefab.
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 16f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 16f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 16f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 16f));
 				break;
 				//prisoners of level 4 easy
 			case 4:
@@ -197,7 +197,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				for (int i = 0; i < level7_guards.Length; i++) {
 					level7_guards [i].SetActive (false);
 				}
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 20f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 20f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 20f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 20f));
 				hasShield = false;
 				break;
 				//Prisoners of easy level 5
@@ -215,7 +215,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				for (int i = 0; i < level7_guards.Length; i++) {
 					level7_guards [i].SetActive (false);
 				}
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 12f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 12f));
 				isPoliceAvail = true;
 				hasShield = false;
 				break;
@@ -231,7 +231,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				for (int i = 0; i < level7_guards.Length; i++) {
 					level7_guards [i].SetActive (false);
 				}
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 12f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 12f));
 				break;
 				//Prisoners of easy level 7
 			case 7:
@@ -244,7 +244,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				canAIEnemyHit = true;
 				canCreatePolice = true;
 				policeCount = 5;
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 12f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 12f));
 				for (int i = 0; i < level7_guards.Length; i++) {
 					level7_guards [i].SetActive (true);
 				}
@@ -266,7 +266,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				canNavAgentMove = true;
 				canAIEnemyHit = true;
 				canCreatePolice = false;
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 12f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 12f));
 				break;
 			default:
 				break;
@@ -301,7 +301,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				prisonersCount = 6;
 				canNavAgentMove = false;
 				canAIEnemyHit = true;
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 16f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 16f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 16f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 16f));
 				break;
 			case 4:
 				inMates [0].SetActive (false);
@@ -311,7 +311,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				prisonersCount = 8;
 				canNavAgentMove = false;
 				canAIEnemyHit = true;
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 20f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 20f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 20f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 20f));
 				hasShield = false;
 				break;
 			case 5:
@@ -324,7 +324,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				canAIEnemyHit = true;
 				canCreatePolice = true;
 				policeCount = 2;
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 12f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 12f));
 				isPoliceAvail = true;
 				hasShield = false;
 				break;
@@ -338,7 +338,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				canAIEnemyHit = true;
 				canCreatePolice = true;
 				policeCount = 4;
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 12f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 12f));
 				isPoliceAvail = true;
 				prisonhasBat = false;
 				hasShield = false;
@@ -353,7 +353,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				canAIEnemyHit = true;
 				canCreatePolice = true;
 				policeCount = 6;
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 12f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 12f));
 				for (int i = 0; i < level7_guards.Length; i++) {
 					level7_guards [i].SetActive (true);
 				}
@@ -372,7 +372,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				canNavAgentMove = true;
 				canAIEnemyHit = true;
 				canCreatePolice = false;
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 12f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 12f));
 				break;
 			default:
 				break;
@@ -409,7 +409,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				prisonersCount = 7;
 				canNavAgentMove = false;
 				canAIEnemyHit = true;
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 16f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 16f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 16f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 16f));
 				hasShield = false;
 				break;
 			case 4:
@@ -420,7 +420,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				prisonersCount = 12;
 				canNavAgentMove = false;
 				canAIEnemyHit = true;
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 20f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 20f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 20f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 20f));
 				hasShield = false;
 				break;
 				//Hard level 5
@@ -434,7 +434,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				canAIEnemyHit = true;
 				canCreatePolice = true;
 				policeCount = 2;
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 12f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 12f));
 				isPoliceAvail = true;
 				hasShield = false;
 				break;
@@ -448,7 +448,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				canAIEnemyHit = true;
 				canCreatePolice = true;
 				policeCount = 8;
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 12f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 12f));
 				isPoliceAvail = true;
 				prisonhasBat = true;
 				hasShield = false;
@@ -468,7 +468,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				for (int i = 0; i < level7_guards.Length; i++) {
 					level7_guards [i].SetActive (false);
 				}
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 12f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 12f));
 				isPoliceAvail = true;
 				prisonhasBat = true;
 				hasShield = false;
@@ -484,7 +484,7 @@ public class GeneratePrisoners : MonoBehaviour {
 				canNavAgentMove = true;
 				canAIEnemyHit = true;
 				canCreatePolice = false;
-				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.x, ReferenceObject [rnint].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [rnint].transform.position.z, ReferenceObject [rnint].transform.position.z + 12f));
+				positionPrisoners = new Vector3 (UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.x, ReferenceObject [anchorIndex].transform.position.x - 12f), prisoner.transform.position.y, UnityEngine.Random.Range (ReferenceObject [anchorIndex].transform.position.z, ReferenceObject [anchorIndex].transform.position.z + 12f));
 				hasShield = false;
 				break;
 			default:
@@ -515,12 +515,12 @@ public class GeneratePrisoners : MonoBehaviour {
 		float prisonerSpeed = UnityEngine.Random.Range (2, 6);
 		// This array is recreated on each spawn, so it holds only this call's prisoner at
 		// PrefabIndex. PrefabIndex must stay below prisonersCount.
-		prefabCount = new GameObject[prisonersCount];
+		prisoners = new GameObject[prisonersCount];
 		//generating prisoners
 		//instiate prisoner at earlier declared random positions
 		GameObject prefab = Instantiate (prisoner, positionPrisoners, prisoner.transform.rotation) as GameObject;
 		Player.GetComponent<Radar> ().createRadarObjects (prefab);	
-		prefabCount [PrefabIndex] = prefab;
+		prisoners [PrefabIndex] = prefab;
 		// Police are built once per scene, by whichever spawn runs first. isPoliceCreated is only
 		// set further down in this same call.
 		if(!isPoliceCreated && canCreatePolice){
@@ -528,11 +528,11 @@ public class GeneratePrisoners : MonoBehaviour {
 			for (int i = 0; i < policeCount; i++) {
 				// Each police officer lands within 22 units in +x and -z of the anchor drawn for
 				// this spawn.
-				GameObject police = Instantiate (policeMan,new Vector3(UnityEngine.Random.Range(ReferenceObject[rnint].transform.position.x, ReferenceObject[rnint].transform.position.x + 22f)
+				GameObject police = Instantiate (policeMan,new Vector3(UnityEngine.Random.Range(ReferenceObject[anchorIndex].transform.position.x, ReferenceObject[anchorIndex].transform.position.x + 22f)
 					, prisoner.transform.position.y,
 					UnityEngine.Random.Range
-					(ReferenceObject[rnint].transform.position.z,
-						ReferenceObject[rnint].transform.position.z - 22f)
+					(ReferenceObject[anchorIndex].transform.position.z,
+						ReferenceObject[anchorIndex].transform.position.z - 22f)
 					), 
 					prisoner.transform.rotation) as GameObject;
 				TempPolice [i] = police;
@@ -550,23 +550,23 @@ public class GeneratePrisoners : MonoBehaviour {
 		// of each.
 		if (canCreatePolice && policeCount == prisonersCount) {
 			print ("EQUAL");
-			prefabCount [PrefabIndex].GetComponent<NavAgentMove> ().FollowObject = TempPolice [PrefabIndex];
+			prisoners [PrefabIndex].GetComponent<NavAgentMove> ().FollowObject = TempPolice [PrefabIndex];
 		}
 		else if (canCreatePolice && policeCount>1) {			
 			print ("GREATER");
 
 			if (isPoliceAvail) {
 				if (PrefabIndex%2==0) {
-					prefabCount [PrefabIndex].GetComponent<NavAgentMove> ().FollowObject = TempPolice [0];
+					prisoners [PrefabIndex].GetComponent<NavAgentMove> ().FollowObject = TempPolice [0];
 				} else
-					prefabCount [PrefabIndex].GetComponent<NavAgentMove> ().FollowObject = TempPolice [1];
+					prisoners [PrefabIndex].GetComponent<NavAgentMove> ().FollowObject = TempPolice [1];
 
 			}
 		}else if (canCreatePolice) {
 			// With a single police officer, every prisoner in the array follows police 0.
 			print ("OTHER");
 			if (isPoliceAvail) {
-				foreach (GameObject item in prefabCount) {
+				foreach (GameObject item in prisoners) {
 					if (item != null) {
 						item.GetComponent<NavAgentMove> ().FollowObject = TempPolice [0];
 					}

@@ -394,11 +394,11 @@ public class MainMenu : MonoBehaviour {
 	GameObject[] LevelButtons;
 	int UnlockedLevel;
 	
-	public void LevelSelected(int sender)
+	public void LevelSelected(int levelNo)
 	{
 		PlayerPrefs.SetInt("Health",0);
 		PlayerPrefs.SetInt("NewCombo",1);
-		if(!locked[sender-1].activeSelf)
+		if(!locked[levelNo-1].activeSelf)
 		{
 			CrosspromoImage.SetActive(false);
 			for(int i=0;i<8;i++)
@@ -407,7 +407,7 @@ public class MainMenu : MonoBehaviour {
 				levels_no[i].GetComponent<TweenPosition>().PlayReverse();
 			}
 			buttons[4].GetComponent<TweenPosition>().PlayReverse();
-			PlayerPrefs.SetInt ("LevelSelected", sender);
+			PlayerPrefs.SetInt ("LevelSelected", levelNo);
 			popups.SetActive(true);
 		}
 	}

@@ -15,7 +15,7 @@ public class OnCollisionScript : MonoBehaviour {
 	/// <summary>
 	/// Static, so this counts collisions across every instance of this script.
 	/// </summary>
-	private static int temp;
+	private static int collisionCount;
 	private bool key;
 
 
@@ -60,8 +60,8 @@ public class OnCollisionScript : MonoBehaviour {
 	
 		void OnCollisionEnter (Collision colObj)
 		{
-		temp++;
-		print ("Temp = " +temp +"  Gprisoner = " + (GPrisoner.prisonersCount+2));
+		collisionCount++;
+		print ("Temp = " +collisionCount +"  Gprisoner = " + (GPrisoner.prisonersCount+2));
 
 		// Destroy takes effect at the end of the frame, so the rest of this handler still runs.
 		Destroy (gameObject);

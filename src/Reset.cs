@@ -2,21 +2,21 @@ using UnityEngine;
 
 public class Reset : MonoBehaviour {
 	public GameObject[] hero;
-	int temp;
+	int activePlayer;
 	// Use this for initialization
 	void Start () {
-		temp = 1;
+		activePlayer = 1;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		// Reads the saved hero choice every frame; 0 shows hero[0], 1 shows hero[1], and any other
 		// value leaves both as they are.
-		temp = PlayerPrefs.GetInt ("ActivePlayer");
-		if (temp == 0) {
+		activePlayer = PlayerPrefs.GetInt ("ActivePlayer");
+		if (activePlayer == 0) {
 			hero[0].SetActive(true);
 			hero[1].SetActive(false);		
-		} else if (temp == 1) {
+		} else if (activePlayer == 1) {
 			hero[0].SetActive(false);
 			hero[1].SetActive(true);		
 		} 

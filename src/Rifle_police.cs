@@ -14,9 +14,9 @@ public class Rifle_police : MonoBehaviour {
 	private bool waiting;
 	public  bool For_coins;
 	public bool horizontal;
-	private int temp;
-	private float x_rotation;
-	private float y_rotation;
+	private int endsReached;
+	private float currentZ;
+	private float currentX;
 
 	private int z = 1;
 	private int x = 1;
@@ -36,18 +36,18 @@ public class Rifle_police : MonoBehaviour {
 		if (walking) {
 			police.SetBool("IsIdle", false);
 			police.SetBool ("IsWalking", true);
-			x_rotation = gameObject.transform.position.z;
-			y_rotation = gameObject.transform.position.x;
+			currentZ = gameObject.transform.position.z;
+			currentX = gameObject.transform.position.x;
 			// horizontal moves along x, For_coins along y without turning, otherwise along z.
 			if(horizontal) 
 			{
 				pos.x += delta * Mathf.Sin (Time.time * speed);
 				
 				// Faces the way it is moving by comparing the current x with this frame's target.
-				if(y_rotation < pos.x){
+				if(currentX < pos.x){
 					transform.rotation = Quaternion.Euler (new Vector3(0,84.66156f,0));
 				}
-				else if(y_rotation > pos.x){
+				else if(currentX > pos.x){
 					transform.rotation = Quaternion.Euler (new Vector3(0,-94.92343f,0));
 				}
 
@@ -56,12 +56,12 @@ public class Rifle_police : MonoBehaviour {
 				if(delta * Mathf.Sin (Time.time * speed) < - (delta-0.1f)){
 					walking = false;
 
-					temp++;
+					endsReached++;
 				}
 				else if (delta * Mathf.Sin (Time.time * speed) > delta-0.1f){
 					walking = false;
 
-					temp++;
+					endsReached++;
 				}
 
 			}
@@ -74,12 +74,12 @@ public class Rifle_police : MonoBehaviour {
 				if(delta * Mathf.Sin (Time.time * speed) < - (delta-0.1f)){
 					walking = false;
 
-					temp++;
+					endsReached++;
 				}
 				else if (delta * Mathf.Sin (Time.time * speed) > delta-0.1f){
 					walking = false;
 
-					temp++;
+					endsReached++;
 				}
 				
 			}
@@ -89,10 +89,10 @@ else
 			{
 			pos.z += delta * Mathf.Sin (Time.time * speed);
 
-			if(x_rotation < pos.z){
+			if(currentZ < pos.z){
 					transform.rotation = Quaternion.Euler (new Vector3(0,-8.481415f,0));
 				}
-				else if(x_rotation > pos.z){
+				else if(currentZ > pos.z){
 					transform.rotation = Quaternion.Euler (new Vector3(0,173,0));
 				}
 				
@@ -100,12 +100,12 @@ else
 				if(delta * Mathf.Sin (Time.time * speed) > delta-0.1f){
 					walking = false;
 
-					temp++;
+					endsReached++;
 				}
 				else if (delta * Mathf.Sin (Time.time * speed) < - (delta-0.1f)){
 					walking = false;
 
-					temp++;
+					endsReached++;
 				}
 		}			
 
@@ -124,9 +124,9 @@ else
 		// One rest at a time: Update starts no other while this one waits.
 		waiting = true;
 		 // Turns round only when exactly one end was reached since the last reset.
-		 if (temp==1) {
+		 if (endsReached==1) {
 						gameObject.transform.Rotate (0, 180, 0);
-						temp = 0;
+						endsReached = 0;
 
 		}
 		police.SetBool("IsWalking",false);

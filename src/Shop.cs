@@ -5,7 +5,7 @@ public class Shop : MonoBehaviour {
 	public GameObject [] allweapons;
 	public GameObject hero;
 	private static bool i = true;
-	private int temp;
+	private int weaponNo;
 
 	// Use this for initialization
 	void Start () {
@@ -23,14 +23,14 @@ public class Shop : MonoBehaviour {
 	/// </summary>
 	public void Stark()
 	{
-		temp = PlayerPrefs.GetInt ("WeaponsNo");
-		print ("the value of temp = " + temp);
+		weaponNo = PlayerPrefs.GetInt ("WeaponsNo");
+		print ("the value of temp = " + weaponNo);
 		if (!hero.GetComponent<Animator>().GetBool("Sword")){
 		
-				hero.GetComponent<ActiveWeapon>().playerWeapons[temp].SetActive(false);
+				hero.GetComponent<ActiveWeapon>().playerWeapons[weaponNo].SetActive(false);
 		} else if (hero.GetComponent<Animator>().GetBool("Sword")){
 		
-			hero.GetComponent<ActiveWeapon>().playerWeapons[temp].SetActive(true);
+			hero.GetComponent<ActiveWeapon>().playerWeapons[weaponNo].SetActive(true);
 		}
 
 }

@@ -78,36 +78,36 @@ public class Sneak_attack : MonoBehaviour {
 	/// <summary>
 	/// Prisoner and positions must line up by index, with one entry per spot name used.
 	/// </summary>
-	public void if_clicked1(int temp)						
+	public void if_clicked1(int index)						
 	{	// Once the attack button is enabled, the sneak attack now happens
 
 		//**transform the player 
-		hero.transform.position = positions[temp].transform.position;	// Place the Player infront of the position
-		hero.transform.rotation = Prisoner[temp].transform.rotation;	// Face the hero in a direction where the target/prisoner would be
+		hero.transform.position = positions[index].transform.position;	// Place the Player infront of the position
+		hero.transform.rotation = Prisoner[index].transform.rotation;	// Face the hero in a direction where the target/prisoner would be
 		hero.GetComponent<Animator>().SetBool("fromBehind",true);		// The Animation for the Player (from behind)
-		Prisoner[temp].GetComponent<Rifle_police>().enabled = false;	// The gunShooting of the Prisoner is disabled
+		Prisoner[index].GetComponent<Rifle_police>().enabled = false;	// The gunShooting of the Prisoner is disabled
 		hero.GetComponent<Animator>().SetBool("Sword",false);			// The Swordshaking of hte Player is disabled (The Sword is in a scab by default)
 
 		//**Prisoner Changes
-		Prisoner[temp].GetComponent<Animator>().SetBool("IsWalking",false);		// Turns on the walking false
-		Prisoner[temp].GetComponent<Animator>().SetBool("IsIdle",false);		// Sset the idle behavior false
-		Prisoner[temp].GetComponent<Animator>().SetBool("IsChoking",true); 		// Set the choking true that is another animation made from the system
-		Prisoner[temp].GetComponent<Rifle_police>().enabled = false; 			// Stops the rildepolice script
+		Prisoner[index].GetComponent<Animator>().SetBool("IsWalking",false);		// Turns on the walking false
+		Prisoner[index].GetComponent<Animator>().SetBool("IsIdle",false);		// Sset the idle behavior false
+		Prisoner[index].GetComponent<Animator>().SetBool("IsChoking",true); 		// Set the choking true that is another animation made from the system
+		Prisoner[index].GetComponent<Rifle_police>().enabled = false; 			// Stops the rildepolice script
 
-		StartCoroutine(wait_for_it(temp));			// sets all the start and end time of the animation and tranition.
+		StartCoroutine(wait_for_it(index));			// sets all the start and end time of the animation and tranition.
 	}
 	/// <summary>
 	/// Timeline: choking for 2 s, then dead. The hero leaves the fromBehind pose 1 s later, and the
 	/// prisoner is deactivated 3 s after that, 6 s in all on scaled time.
 	/// </summary>
-	IEnumerator wait_for_it(int temp)				// sets all the start and end time of the animation and tranition.
+	IEnumerator wait_for_it(int index)				// sets all the start and end time of the animation and tranition.
 	{
 		yield return new WaitForSeconds(2);
-		Prisoner[temp].GetComponent<Animator>().SetBool("IsChoking",false);
-		Prisoner[temp].GetComponent<Animator>().SetBool("IsDead",true);
+		Prisoner[index].GetComponent<Animator>().SetBool("IsChoking",false);
+		Prisoner[index].GetComponent<Animator>().SetBool("IsDead",true);
 		yield return new WaitForSeconds(1);
 		hero.GetComponent<Animator>().SetBool("fromBehind",false);
 		yield return new WaitForSeconds(3);
-		Prisoner[temp].SetActive(false);
+		Prisoner[index].SetActive(false);
 	}
 }

@@ -189,7 +189,7 @@ public class UIManager : MonoBehaviour {
 	{
 		Controller.SetActive(true);
 		HealthScript.temp_police=0;
-		Camera_detection.j = 0;
+		Camera_detection.policeCalled = 0;
 		OnCollisionScript.currencyInKill = 0;
 		HealthScript.prisonerDeathCount = 0;
 		PausePanel.SetActive(false);
@@ -208,7 +208,7 @@ public class UIManager : MonoBehaviour {
 	public void NextBtnPressed()
 	{
 		HealthScript.temp_police=0;
-		Camera_detection.j = 0;
+		Camera_detection.policeCalled = 0;
 		OnCollisionScript.currencyInKill = 0;
 		HealthScript.prisonerDeathCount = 0;
 		PausePanel.SetActive(false);
@@ -227,7 +227,7 @@ public class UIManager : MonoBehaviour {
 	public void HomeBtnPressed()
 	{
 		HealthScript.temp_police=0;
-		Camera_detection.j = 0;
+		Camera_detection.policeCalled = 0;
 		OnCollisionScript.currencyInKill = 0;
 		HealthScript.prisonerDeathCount = 0;
 		if (PlayerPrefs.GetInt("Sound")==1)

@@ -121,14 +121,14 @@ public class WeaponHit : MonoBehaviour
 		Vector3 spreadPosition = new Vector3(col.transform.position.x, col.transform.position.y + 3.0f, col.transform.position.z);
 
 		// Picks one of particlesList entries 0 to 8; the list must hold at least 9.
-		GameObject t = _particleList.GetComponent<AssignPArticleList>().particlesList[Random.Range(0,9)].gameObject;
-		GameObject b = _particleList.GetComponent<AssignPArticleList>().bloodParticle;
-		GameObject g = Instantiate (t, spreadPosition, col.transform.rotation) as GameObject;
-		GameObject h = Instantiate (b, spreadPosition, col.transform.rotation) as GameObject;
+		GameObject hitEffect = _particleList.GetComponent<AssignPArticleList>().particlesList[Random.Range(0,9)].gameObject;
+		GameObject bloodEffect = _particleList.GetComponent<AssignPArticleList>().bloodParticle;
+		GameObject hitCopy = Instantiate (hitEffect, spreadPosition, col.transform.rotation) as GameObject;
+		GameObject bloodCopy = Instantiate (bloodEffect, spreadPosition, col.transform.rotation) as GameObject;
 		// Picks one of soundList entries 0 to 2, so it must hold at least 3.
 		_particleList.GetComponent<AssignPArticleList>().HitSound.clip = _particleList.GetComponent<AssignPArticleList>().soundList [Random.Range (0,3)];
 		_particleList.GetComponent<AssignPArticleList>().HitSound.Play();
-		Destroy(g,3f);
-		Destroy(h,3f);
+		Destroy(hitCopy,3f);
+		Destroy(bloodCopy,3f);
 	}
 }

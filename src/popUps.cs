@@ -4,7 +4,7 @@ using System.Collections;
 public class popUps : MonoBehaviour {
 
 	public GameObject mainMenu;
-	int temp;
+	int balance;
 	public GameObject sorry;
 
 	// Use this for initialization
@@ -20,15 +20,15 @@ public class popUps : MonoBehaviour {
 	}
 	public void healthClick()
 	{
-		temp = PlayerPrefs.GetInt ("currencyPref");
+		balance = PlayerPrefs.GetInt ("currencyPref");
 
 		// Strictly greater, so a balance of exactly 1500 is refused.
-		if (temp > 1500) 
+		if (balance > 1500) 
 		{
 			
 			PlayerPrefs.SetInt ("Health", 500);
 			mainMenu.GetComponent<MainMenu> ().EnablePlayer ();
-			PlayerPrefs.SetInt ("currencyPref", temp - 1500);
+			PlayerPrefs.SetInt ("currencyPref", balance - 1500);
 		} 
 		else 
 		{
@@ -41,15 +41,15 @@ public class popUps : MonoBehaviour {
 
 	public void comboClick()
 	{
-		temp = PlayerPrefs.GetInt ("currencyPref");
+		balance = PlayerPrefs.GetInt ("currencyPref");
 
 		// Same rule as health: the balance must be above 1800, not equal.
-		if (temp > 1800) 
+		if (balance > 1800) 
 		{
 			
 			PlayerPrefs.SetInt ("NewCombo", 0);
 			mainMenu.GetComponent<MainMenu> ().EnablePlayer ();
-			PlayerPrefs.SetInt ("currencyPref", temp - 1800);
+			PlayerPrefs.SetInt ("currencyPref", balance - 1800);
 		} 
 		else 
 		{
