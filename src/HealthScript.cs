@@ -97,8 +97,7 @@ public class HealthScript : MonoBehaviour {
 
 
 	public void levelChange(){
-		int a = 0;
-		prisonerDeathCount = a;
+		prisonerDeathCount = 0;
 	
 	}
 

@@ -78,8 +78,7 @@ public class UIControllerEdy : MonoBehaviour {
 	public void isBrake(bool brake)
 	{
 		// CarMain takes the brake flag as an int, 1 or 0.
-		int tempIndex = brake == true ? 1: 0;
-		CarControl.isBrake = tempIndex;
+		CarControl.isBrake = brake ? 1 : 0;
 	}
 	
 	public void changeCamera()

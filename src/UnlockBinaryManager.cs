@@ -59,8 +59,7 @@ public class UnlockBinaryManager    {
 		}
 		else
 		{
-			levellist = null ;
-			return levellist ;
+			return null ;
 		}
 	}
 
