@@ -167,7 +167,7 @@ public class BoatController : MonoBehaviour {
 
             if(Input.GetKey("s") || moveBack)
             {
-                Quaternion backQuat = Quaternion.Euler(0f, 0f, 0f);
+                Quaternion backQuat = Quaternion.identity;
                 _meshTransformCache.localRotation = Quaternion.Lerp(_meshTransformCache.localRotation, backQuat, Time.fixedDeltaTime);
                 rigidbody.AddForce(_transformCache.forward * -jetSkiReverseSpeed);
 
@@ -211,7 +211,7 @@ public class BoatController : MonoBehaviour {
             }
 
             // Eases the mesh back toward level each frame after any stunt or lean.
-            _meshTransformCache.localRotation = Quaternion.Lerp(_meshTransformCache.localRotation, Quaternion.Euler(0f, 0f, 0f), Time.deltaTime);
+            _meshTransformCache.localRotation = Quaternion.Lerp(_meshTransformCache.localRotation, Quaternion.identity, Time.deltaTime);
         }
 
     }

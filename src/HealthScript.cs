@@ -363,7 +363,7 @@ public class HealthScript : MonoBehaviour {
 			GameObject.Find("HeroUIController").GetComponent<HeroUIController>().Attack1Up();
 			GameObject.Find("HeroUIController").GetComponent<HeroUIController>().AttackWeaponUp();
 			Camera.main.gameObject.SetActive(false);
-			GameObject.Find("Player").gameObject.transform.FindChild("EndCam").gameObject.SetActive(true);
+			GameObject.Find("Player").transform.FindChild("EndCam").gameObject.SetActive(true);
 		}
 		if(gameObject.GetComponent<CapsuleCollider>() && gameObject.tag != "Player")
 		{
@@ -432,7 +432,7 @@ public class HealthScript : MonoBehaviour {
 		// PrisonerDeath has already switched the main camera off, so Camera.main may find none.
 		if(Camera.main)
 			Camera.main.gameObject.SetActive(false);
-		GameObject.Find("Player").gameObject.transform.FindChild("EndCam").gameObject.SetActive(true);
+		GameObject.Find("Player").transform.FindChild("EndCam").gameObject.SetActive(true);
 		StopPrisonersAttacking();
 		GameObject.Find("Audios").transform.FindChild("LevelFailSound").GetComponent<AudioSource>().Play();
 		GameObject.Find("UIManager").GetComponent<UIManager>().ShowLevelFail();

@@ -31,8 +31,8 @@ public class ManCollision : MonoBehaviour
 			rigidbody .useGravity =false;
 			GetComponent <CapsuleCollider>().enabled =false;
 			
-			ColObj.transform.parent.transform.FindChild ("car2").GetComponent <Animator>().enabled =true;				
-			ColObj.transform.parent.transform.FindChild ("car2").GetComponent <Animator>().Play (0);	
+			ColObj.transform.parent.FindChild ("car2").GetComponent <Animator>().enabled =true;				
+			ColObj.transform.parent.FindChild ("car2").GetComponent <Animator>().Play (0);	
 			
 			}
 			else{

@@ -20,9 +20,9 @@ public class ManWalk : MonoBehaviour
 		if (animator)
 		{
 		
-			// FreezeRotation equals all three axis flags combined, so this assigns only when a
-			// rotation axis is still free.
-			if(body.constraints!=(RigidbodyConstraints .FreezeRotationX|RigidbodyConstraints .FreezeRotationZ|RigidbodyConstraints .FreezeRotationY)){
+			// Assigns only when the constraints differ from FreezeRotation, which freezes all three
+			// rotation axes.
+			if(body.constraints!=RigidbodyConstraints.FreezeRotation){
 			body.constraints = RigidbodyConstraints.FreezeRotation;
 			}
 			// The walk animation is driven every frame at a fixed speed of 1.

@@ -39,8 +39,8 @@ public class SlideBackFore : MonoBehaviour {
 	void callGameOver()
 	{
 		GameObject.Find("UIManager").GetComponent<UIManager>().RadarCam.SetActive(false);
-		Cam.gameObject.SetActive(false);
-		GameObject.Find("Player").gameObject.transform.FindChild("EndCam").gameObject.SetActive(true) ;
+		Cam.SetActive(false);
+		GameObject.Find("Player").transform.FindChild("EndCam").gameObject.SetActive(true) ;
 		gameManager.GetComponent<GameManager>().LevelFailed();
 		GameObject.Find("Audios").transform.FindChild("LevelFailSound").GetComponent<AudioSource>().Play();
 		GameObject.Find("UIManager").GetComponent<UIManager>().ShowLevelFail();

@@ -72,7 +72,7 @@ public class UIManager : MonoBehaviour {
 		if(GM.CurrentLevelNum >= 9)
 		{
 			LevelSuccessPanel.transform.GetChild(0).gameObject.SetActive(false);
-			LevelSuccessPanel.transform.GetChild(1).transform.localPosition = new Vector3(0,0,0);
+			LevelSuccessPanel.transform.GetChild(1).localPosition = Vector3.zero;
 		}
 		Gprisoners=GameObject.Find("generatePrisons").GetComponent<GeneratePrisoners>();
 		// The game is started before hero_position runs. For levels 1 to 7 hero_position opens the
@@ -337,7 +337,7 @@ public class UIManager : MonoBehaviour {
 		GM.EngineStarted ();
 		
 		sender.GetComponent<TweenScale>().enabled=false;
-		sender.transform.localScale =new Vector3(1,1,1);//reseting the scale to normal what it was
+		sender.transform.localScale =Vector3.one;//reseting the scale to normal what it was
 		StartCoroutine ("DisableEngineBtn");
 		
 	}

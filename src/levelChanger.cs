@@ -105,7 +105,7 @@ public class levelChanger : MonoBehaviour
         // Camera.main stops finding this camera once it is deactivated, so EndCam is reached
         // through the player instead.
         Camera.main.gameObject.SetActive(false);
-        GameObject.Find("Player").gameObject.transform.FindChild("EndCam").gameObject.SetActive(true);
+        GameObject.Find("Player").transform.FindChild("EndCam").gameObject.SetActive(true);
         GameObject.Find("Audios").transform.FindChild("LevelSuccessSound").GetComponent<AudioSource>().Play();
         HealthScript.prisonerDeathCount = 0;
         GameObject.Find("UIManager").GetComponent<UIManager>().ShowLevelSuccess();
